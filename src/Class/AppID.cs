@@ -1,0 +1,12 @@
+namespace EvteRel.Data
+{
+    public class AppID
+    {
+        //Firmware
+        public string FirmwareVersion;
+
+        public AppID()
+        {
+        }
+    }
+}

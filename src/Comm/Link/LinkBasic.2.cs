@@ -1,0 +1,46 @@
+namespace EvteRel.Comm.Link
+{
+    public enum LINK_TYPE
+    {
+        SYNC_NORMALCFG = 0,
+        SYNC_BOOTCFG
+    }
+
+    public enum LinkOpcode
+    {
+        OPCODE_NONE = 0,
+        OPCODE_ERROR,
+        OPCODE_TIMEOUT,
+        OPCODE_SYNC,
+        OPCODE_DEVICE_INFO,
+        OPCODE_APP_INFO,
+        OPCODE_RESET,
+        OPCODE_GOTO,
+        OPCODE_READ_IADDR,
+        OPCODE_WRITE_IADDR,
+        OPCODE_READ_EADDR,
+        OPCODE_WRITE_EADDR,
+        OPCODE_APP_LOOKUP,
+        OPCODE_FW_UPDATE_REQUEST,
+        OPCODE_FW_UPDATE_PACKET,
+        OPCODE_FW_UPDATE_CONFIRM,
+        OPCODE_SET_SERIAL,
+        OPCODE_SET_FABDATE,
+        OPCODE_READ_LOG,
+        OPCODE_SYNC_READ,
+        OPCODE_SYNC_PACKET,
+        OPCODE_SYNC_FINISH,
+        OPCODE_LINK_RESET,
+        OPCODE_ERROR_LOG,
+        OPCODE_ERROR_LOG_CLEAR,
+        OPCODE_VW_LOOKUP,
+        OPCODE_ANALOG_LOOKUP,
+        OPCODE_WIFI_LOOKUP,
+        OPCODE_LORA_LOOKUP,
+        OPCODE_READ_FILE,
+        OPCODE_DEL_FILE,
+        OPCODE_CALIB_LOOKUP,
+        OPCODE_DIGITAL_LOOKUP,
+        OPCODE_MODBUS_LOOKUP
+    }
+}

@@ -1,0 +1,27 @@
+using EvteRel.Sensors;
+
+namespace EvteRel.Forms
+{
+    public enum FormSensorEvent
+    {
+        FSE_DIVER_PROBE_SERIAL_NUMBER,
+
+        FSE_DIVER_PROBE_REALTIME,
+
+        FSE_VW_PROBE_REALTIME,
+
+        FSE_ANALOG_PROBE_REALTIME,
+
+        FSE_PRESS_PROBE_REALTIME,
+
+        FSE_DIGITAL_INPUT_PROBE_REALTIME,
+
+        FSE_DIGITAL_WRITE_COUNTER_1,
+
+        FSE_DIGITAL_WRITE_COUNTER_2,
+
+        FSE_DIGITAL_WRITE_COUNTER_3,
+
+        FSE_MODBUS_PROBE_REALTIME
+    }
+}

@@ -1,0 +1,9 @@
+namespace EvteRel.Xmits
+{
+    public enum XmitType
+    {
+        None = 0,
+        Wifi,
+        Lora
+    }
+}
