@@ -76,6 +76,11 @@ namespace EvteRel
             adm_panel = new DeviceAdminPanel();
             adm_panel.SetSerialNumber(statusIDControl.GetSerial());
             adm_panel.SetFabDate(statusIDControl.GetFabDate());
+            adm_panel.SetVBatSlope(calibData.GetCalibSlope());
+            adm_panel.SetVBatOffset(calibData.GetCalibOffset());
+            adm_panel.SetOnWriteSerialButtonClick((s, ev) => formControl.WriteSerialNumber(adm_panel.GetSerialNumber()));
+            adm_panel.SetOnWriteFabDateButtonClick((s, ev) => formControl.WriteFabDate(adm_panel.GetFabDate()));
+            adm_panel.SetOnWriteVBatCFGButtonClick((s, ev) => formControl.WriteVBatCalib(adm_panel.GetVBatSlope(), adm_panel.GetVBatOffset()));
             adm_panel.Show();
         }
 

@@ -7,7 +7,7 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using Newtonsoft.Json;
-using EvteRel.Sensors.Digital;
+using static EvteRel.Sensors.Digital;
 using EvteRel.Data;
 
 namespace EvteRel.Controls.Sensors
