@@ -1,5 +1,10 @@
+using System.IO;
+using System.IO.Ports;
 using System.Linq;
 using System.Windows.Forms;
+using EvteRel.Controls.Sensors;
+using EvteRel.Sensors;
+using EvteRel.Xmits;
 using Xunit;
 
 namespace EvteRel.Tests
@@ -7,13 +12,51 @@ namespace EvteRel.Tests
     public class WindowTests
     {
         [Fact]
-        public void OpensWithTitleTabsAndSensorLists()
+        public void OpensWithTitleTabsPortsAndTypeLists()
         {
-            using (Form1 form = new Form1())
+            using (Session s = new Session(connect: false))
             {
-                form.Show();
-                Application.DoEvents();
-                Assert.Equal("Renmetor EvteRel 1.3.0.0", form.Text);
+                Assert.Equal("Renmetor EvteRel 1.3.0.0", s.Form.Text);
+                Assert.Equal(new[] { "Status e Geral", "Configurações", "Sensores", "Registros", "Log" },
+                    s.Find<TabControl>("tab_ctrl").TabPages.Cast<TabPage>().Select(p => p.Text));
+                Assert.Equal(new[] { "Sensor 1", "Sensor 2", "Sensor 3", "Sensor 4" }, s.Find<TabControl>("tab1").TabPages.Cast<TabPage>().Select(p => p.Text));
+                Assert.Equal(SerialPort.GetPortNames(), s.Find<ComboBox>("serial_ports_cb").Items.Cast<string>());
+
+                s.Find<TabControl>("tab_ctrl").SelectedIndex = 2;
+                s.Find<TabControl>("tab1").SelectedIndex = 1;
+                SensorSelectControl select = s.Form.sensorSelectControl2;
+                ComboBox types = s.Find<ComboBox>("type_cb", select);
+                Assert.Equal(Sensor.sensors.Select(t => t.name), types.Items.Cast<string>());
+                types.SelectedItem = Sensor.sens_type_diver;
+                Assert.Equal(SensorType.Diver_Baro, select.GetSensorType());
+                Assert.True(select.diver1.Visible && !select.vwcfg1.Visible && !select.analog1.Visible);
+
+                s.Find<TabControl>("tab_ctrl").SelectedIndex = 1;
+                ComboBox xmits = s.Find<ComboBox>("type_cb", s.Form.xmitSelectControl1);
+                Assert.Equal(Xmit.xmits.Select(x => x.name), xmits.Items.Cast<string>());
+                Assert.False(s.Form.xmitSelectControl1.lora1.Visible);
+                xmits.SelectedItem = Xmit.xmit_type_lora;
+                Assert.True(s.Form.xmitSelectControl1.lora1.Visible);
+            }
+        }
+
+        [Fact]
+        public void ConnectFillsIdentificationAndDisconnectResetsButtons()
+        {
+            using (Session s = new Session())
+            {
+                Assert.Equal("ER0001", s.Form.statusIDControl.GetSerial());
+                Assert.Equal("Renmetor", s.Form.statusIDControl.GetManufacturer());
+                Assert.Equal("HW1.0", s.Form.statusIDControl.GetHWVers());
+                Assert.Equal("1.3.0", s.Form.statusIDControl.GetFWVers());
+                Assert.Equal("1", s.Form.calibData.GetCalibSlope());
+                Assert.Contains("Firmware: 1.3.0", File.ReadAllText(Path.Combine(s.Folder, "ER0001.txt")));
+                Assert.True(s.Find<Button>("read_bt").Enabled && s.Find<TabControl>("tab_ctrl").Enabled);
+
+                s.Find<Button>("disconnect_bt").PerformClick();
+                Assert.Equal("Desconectado.", s.Status);
+                Assert.False(s.Find<Button>("read_bt").Enabled || s.Find<Button>("write_bt").Enabled || s.Find<TabControl>("tab_ctrl").Enabled);
+                Assert.True(s.Find<Button>("connect_bt").Enabled);
             }
         }
     }

@@ -26,6 +26,7 @@ namespace EvteRel.Controls
         private TextBox serial_lb;
         private TextBox product_lb;
         private TextBox manufacturer_lb;
+        private Button adm_bt;
 
         protected override void Dispose(bool disposing)
         {
@@ -55,6 +56,7 @@ namespace EvteRel.Controls
             this.label11 = new Label();
             this.label12 = new Label();
             this.label14 = new Label();
+            this.adm_bt = new Button();
             this.gp_id.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -76,6 +78,7 @@ namespace EvteRel.Controls
             this.gp_id.Controls.Add(this.label11);
             this.gp_id.Controls.Add(this.label12);
             this.gp_id.Controls.Add(this.label14);
+            this.gp_id.Controls.Add(this.adm_bt);
             this.gp_id.Dock = DockStyle.Fill;
             this.gp_id.Location = new System.Drawing.Point(0, 0);
             this.gp_id.Name = "gp_id";
@@ -254,6 +257,16 @@ namespace EvteRel.Controls
             this.label14.TabIndex = 5;
             this.label14.Text = "Fabricante:";
             this.label14.Click += new EventHandler(this.label14_Click);
+            // 
+            // adm_bt
+            // 
+            this.adm_bt.Location = new System.Drawing.Point(68, 186);
+            this.adm_bt.Name = "adm_bt";
+            this.adm_bt.Size = new System.Drawing.Size(46, 23);
+            this.adm_bt.TabIndex = 37;
+            this.adm_bt.Text = "Admin";
+            this.adm_bt.UseVisualStyleBackColor = true;
+            this.adm_bt.Click += new EventHandler(this.adm_bt_Click);
             // 
             // StatusIDControl
             // 
