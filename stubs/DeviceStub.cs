@@ -21,6 +21,7 @@ namespace EvteRel.Stubs
     {
         static readonly Encoding encoding = Encoding.GetEncoding("Windows-1252");
         static readonly CultureInfo inv = CultureInfo.InvariantCulture;
+        static readonly CultureInfo clockCulture = new CultureInfo("") { DateTimeFormat = { Calendar = { TwoDigitYearMax = 2099 } } };
         const string ClockFormat = "dd/MM/yy:HH:mm:ss";
 
         readonly Crc16 crc = new Crc16();
@@ -248,6 +249,7 @@ namespace EvteRel.Stubs
 
         void Answer(byte pid0, byte pid1, LinkOpcode op, byte[] data)
         {
+            if (Environment.GetEnvironmentVariable("STUB_TRACE") != null) Console.Error.WriteLine("STUB " + op + " " + encoding.GetString(data).Replace("\n", "|"));
             Action<LinkOpcode, byte[]> reply = (o, d) => Reply(pid0, pid1, o, d);
             string text = encoding.GetString(data);
 
@@ -434,7 +436,7 @@ namespace EvteRel.Stubs
             if (datetime.Success)
             {
                 DateTime set;
-                if (DateTime.TryParseExact(datetime.Groups[1].Value, ClockFormat, inv, DateTimeStyles.None, out set))
+                if (DateTime.TryParseExact(datetime.Groups[1].Value, ClockFormat, clockCulture, DateTimeStyles.None, out set))
                 {
                     clockOffset = set - DateTime.Now;
                     return "datetime set: \"" + datetime.Groups[1].Value + "\"\n";

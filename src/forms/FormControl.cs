@@ -206,8 +206,8 @@ namespace EvteRel.Forms
             if (xmitType != XmitType.None)
                 ok &= appXmitConfig.Read(com_interface, xmitType, XmitTable(xmitType));
 
-            Report(ok, "Configurações lidas.", "Falha na leitura das configurações.");
             form.WriteJson();
+            Report(ok, "Configurações lidas.", "Falha na leitura das configurações.");
         }
 
         private void WriteConfig()
@@ -231,8 +231,8 @@ namespace EvteRel.Forms
             if (xmitType != XmitType.None)
                 ok &= appXmitConfig.Write(com_interface, xmitType, XmitTable(xmitType));
 
-            Report(ok, "Configurações enviadas.", "Falha no envio das configurações.");
             form.WriteJson();
+            Report(ok, "Configurações enviadas.", "Falha no envio das configurações.");
         }
 
         private void ClockUpdate()

@@ -23,7 +23,7 @@ namespace EvteRel.Controls.Xmits
             foreach (Xmit xmit in Xmit.xmits)
                 type_cb.Items.Add(xmit.name);
             type_cb.SelectedIndexChanged += new EventHandler(type_cb_SelectedIndexChanged);
-            read_bt = new Button() { Name = "read_bt", Text = "Ler", Location = new Point(265, 5), Size = new Size(75, 23), UseVisualStyleBackColor = true };
+            read_bt = new Button() { Name = "read_xmit_bt", Text = "Ler", Location = new Point(265, 5), Size = new Size(75, 23), UseVisualStyleBackColor = true };
             read_bt.Click += new EventHandler(read_bt_Click);
             lora1 = new LoraControl() { Location = new Point(3, 33) };
             Controls.AddRange(new Control[] { type_lb, type_cb, read_bt, lora1 });
