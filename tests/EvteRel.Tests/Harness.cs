@@ -32,9 +32,14 @@ namespace EvteRel.Tests
             }
         }
 
+        // Finds a control by name and brings its tab pages to the front, as a person would before using it
         public T Find<T>(string name, Control root = null) where T : Control
         {
-            return (T)(root ?? Form).Controls.Find(name, true).First();
+            T control = (T)(root ?? Form).Controls.Find(name, true).First();
+            for (Control c = control; c != null; c = c.Parent)
+                if (c is TabPage)
+                    ((TabControl)c.Parent).SelectedTab = (TabPage)c;
+            return control;
         }
 
         // Clicks a button and pumps the window until the worker reports the expected status
@@ -85,7 +90,10 @@ namespace EvteRel.Tests
 
         public static T Field<T>(object owner, string name)
         {
-            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+            Type type = owner.GetType();
+            while (type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public) == null)
+                type = type.BaseType;
+            return (T)type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
         }
 
         public static object Call(object owner, string name, params object[] args)

@@ -22,8 +22,6 @@ namespace EvteRel.Tests
                 Assert.Equal(new[] { "Sensor 1", "Sensor 2", "Sensor 3", "Sensor 4" }, s.Find<TabControl>("tab1").TabPages.Cast<TabPage>().Select(p => p.Text));
                 Assert.Equal(SerialPort.GetPortNames(), s.Find<ComboBox>("serial_ports_cb").Items.Cast<string>());
 
-                s.Find<TabControl>("tab_ctrl").SelectedIndex = 2;
-                s.Find<TabControl>("tab1").SelectedIndex = 1;
                 SensorSelectControl select = s.Form.sensorSelectControl2;
                 ComboBox types = s.Find<ComboBox>("type_cb", select);
                 Assert.Equal(Sensor.sensors.Select(t => t.name), types.Items.Cast<string>());
@@ -31,7 +29,6 @@ namespace EvteRel.Tests
                 Assert.Equal(SensorType.Diver_Baro, select.GetSensorType());
                 Assert.True(select.diver1.Visible && !select.vwcfg1.Visible && !select.analog1.Visible);
 
-                s.Find<TabControl>("tab_ctrl").SelectedIndex = 1;
                 ComboBox xmits = s.Find<ComboBox>("type_cb", s.Form.xmitSelectControl1);
                 Assert.Equal(Xmit.xmits.Select(x => x.name), xmits.Items.Cast<string>());
                 Assert.False(s.Form.xmitSelectControl1.lora1.Visible);

@@ -16,9 +16,9 @@ namespace EvteRel.Controls.Sensors
         public DiverControl()
         {
             probe_gp.Size = new System.Drawing.Size(461, 120);
-            btn_serial = AddButton(probe_gp, "Número de série", 9, 20, btn_serial_Click);
+            btn_serial = AddButton(probe_gp, "btn_serial", "Número de série", 9, 20, btn_serial_Click);
             serial_tb = AddField(probe_gp, "Serial:", 140, 26, true);
-            btn_realtime = AddButton(probe_gp, "Tempo real", 9, 60, btn_realtime_Click);
+            btn_realtime = AddButton(probe_gp, "btn_realtime", "Tempo real", 9, 60, btn_realtime_Click);
             pressure_tb = AddField(probe_gp, "Pressão:", 140, 58, true);
             temperature_tb = AddField(probe_gp, "Temperatura:", 140, 85, true);
         }

@@ -30,7 +30,7 @@ namespace EvteRel.Controls.Sensors
         // Adds the probe button and the box of its reading
         protected void AddProbe(string text)
         {
-            AddButton(probe_gp, text, 9, 23, btn_probe_Click);
+            AddButton(probe_gp, "btn_probe", text, 9, 23, btn_probe_Click);
             value_tb = AddField(probe_gp, "Valor:", 140, 29, true);
         }
 
@@ -50,9 +50,9 @@ namespace EvteRel.Controls.Sensors
             return tb;
         }
 
-        protected static Button AddButton(Control parent, string text, int x, int y, EventHandler click)
+        protected static Button AddButton(Control parent, string name, string text, int x, int y, EventHandler click)
         {
-            Button bt = new Button() { Text = text, Location = new Point(x, y), Size = new Size(103, 30), UseVisualStyleBackColor = true };
+            Button bt = new Button() { Name = name, Text = text, Location = new Point(x, y), Size = new Size(103, 30), UseVisualStyleBackColor = true };
             bt.Click += click;
             parent.Controls.Add(bt);
             return bt;
