@@ -249,7 +249,6 @@ namespace EvteRel.Stubs
 
         void Answer(byte pid0, byte pid1, LinkOpcode op, byte[] data)
         {
-            if (Environment.GetEnvironmentVariable("STUB_TRACE") != null) Console.Error.WriteLine("STUB " + op + " " + encoding.GetString(data).Replace("\n", "|"));
             Action<LinkOpcode, byte[]> reply = (o, d) => Reply(pid0, pid1, o, d);
             string text = encoding.GetString(data);
 
