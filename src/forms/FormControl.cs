@@ -190,21 +190,8 @@ namespace EvteRel.Forms
 
         private void ReadConfig()
         {
-            bool ok = appBasic.Read(com_interface, DeviceConfigTable().Concat(DeviceStatusTable()).ToArray());
-
-            foreach (SensorCard card in Enum.GetValues(typeof(SensorCard)))
-            {
-                SensorSelectControl select = form.GetSensorSelectFromSensorCard(card);
-                SensorType type = select.GetSensorType();
-                DeviceLookupSetGet[] table = SensorTable(select, type);
-
-                if (table != null)
-                    ok &= appSensorConfig.Read(com_interface, card, type, table);
-            }
-
-            XmitType xmitType = form.xmitSelectControl1.GetXmitType();
-            if (xmitType != XmitType.None)
-                ok &= appXmitConfig.Read(com_interface, xmitType, XmitTable(xmitType));
+            bool ok = appBasic.Read(com_interface, DeviceConfigTable().Concat(DeviceStatusTable()).ToArray())
+                & CardsAndXmit(appSensorConfig.Read, appXmitConfig.Read);
 
             form.WriteJson();
             Report(ok, "Configurações lidas.", "Falha na leitura das configurações.");
@@ -215,7 +202,18 @@ namespace EvteRel.Forms
             if (!form.validateAll())
                 return;
 
-            bool ok = appBasic.WriteConfig(com_interface, DeviceConfigTable());
+            bool ok = appBasic.WriteConfig(com_interface, DeviceConfigTable())
+                & CardsAndXmit(appSensorConfig.Write, appXmitConfig.Write);
+
+            form.WriteJson();
+            Report(ok, "Configurações enviadas.", "Falha no envio das configurações.");
+        }
+
+        // Reads or writes the settings of each card's sensor type, then those of the chosen transmission
+        private bool CardsAndXmit(Func<ComInterface, SensorCard, SensorType, DeviceLookupSetGet[], bool> cardJob,
+            Func<ComInterface, XmitType, DeviceLookupSetGet[], bool> xmitJob)
+        {
+            bool ok = true;
 
             foreach (SensorCard card in Enum.GetValues(typeof(SensorCard)))
             {
@@ -224,15 +222,14 @@ namespace EvteRel.Forms
                 DeviceLookupSetGet[] table = SensorTable(select, type);
 
                 if (table != null)
-                    ok &= appSensorConfig.Write(com_interface, card, type, table);
+                    ok &= cardJob(com_interface, card, type, table);
             }
 
             XmitType xmitType = form.xmitSelectControl1.GetXmitType();
             if (xmitType != XmitType.None)
-                ok &= appXmitConfig.Write(com_interface, xmitType, XmitTable(xmitType));
+                ok &= xmitJob(com_interface, xmitType, XmitTable(xmitType));
 
-            form.WriteJson();
-            Report(ok, "Configurações enviadas.", "Falha no envio das configurações.");
+            return ok;
         }
 
         private void ClockUpdate()

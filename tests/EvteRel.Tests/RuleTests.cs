@@ -6,6 +6,8 @@ using System.Windows.Forms;
 using EvteRel.Comm.App;
 using EvteRel.Comm.Link;
 using EvteRel.Controls.Sensors;
+using EvteRel.Controls.Xmits;
+using EvteRel.Xmits;
 using EvteRel.DeviceLookup;
 using EvteRel.Sensors;
 using EvteRel.Utils;
@@ -154,6 +156,27 @@ namespace EvteRel.Tests
                 Assert.Equal("625", analog.GetSlope());
                 Assert.Equal("-2.5", analog.GetOffset());
                 Assert.True(Ui.Field<TextBox>(analog, "slope_tb").ReadOnly);
+            }
+        }
+
+        [Fact]
+        public void LoraNeedsHexadecimalKeysAndADeviceId()
+        {
+            using (XmitSelectControl xmit = new XmitSelectControl())
+            {
+                xmit.SetXmitType(XmitType.Lora);
+                foreach (var c in new[] { ("0aF9", "B1", "dev", true), ("0G", "B1", "dev", false), ("0a", "", "dev", false), ("0a", "B1", "", false) })
+                {
+                    xmit.lora1.SetNetworkKey(c.Item1);
+                    xmit.lora1.SetApplicationKey(c.Item2);
+                    xmit.lora1.SetDeviceID(c.Item3);
+                    if (!c.Item4)
+                        Ui.AnswerMessageBox(DialogResult.OK);
+                    Assert.Equal(c.Item4, xmit.ValidateFields());
+                }
+
+                xmit.SetXmitType(XmitType.None);
+                Assert.True(xmit.ValidateFields());
             }
         }
 

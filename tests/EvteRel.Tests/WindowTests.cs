@@ -25,9 +25,14 @@ namespace EvteRel.Tests
                 SensorSelectControl select = s.Form.sensorSelectControl2;
                 ComboBox types = s.Find<ComboBox>("type_cb", select);
                 Assert.Equal(Sensor.sensors.Select(t => t.name), types.Items.Cast<string>());
-                types.SelectedItem = Sensor.sens_type_diver;
-                Assert.Equal(SensorType.Diver_Baro, select.GetSensorType());
-                Assert.True(select.diver1.Visible && !select.vwcfg1.Visible && !select.analog1.Visible);
+                Control[] controls = { select.vwcfg1, select.analog1, select.diver1, select.digital1, select.press1, select.modbus1 };
+                SensorType[] shown = { SensorType.VibratingWire, SensorType.Analog_4_20ma, SensorType.Diver_Baro, SensorType.Digital, SensorType.Pressure, SensorType.Modbus };
+                foreach (Sensor sensor in Sensor.sensors)
+                {
+                    types.SelectedItem = sensor.name;
+                    Assert.Equal(sensor.type, select.GetSensorType());
+                    Assert.Equal(shown.Select(type => type == sensor.type), controls.Select(control => control.Visible));
+                }
 
                 ComboBox xmits = s.Find<ComboBox>("type_cb", s.Form.xmitSelectControl1);
                 Assert.Equal(Xmit.xmits.Select(x => x.name), xmits.Items.Cast<string>());
