@@ -35,13 +35,13 @@ namespace EvteRel.Stubs
         // Parameter tables: device, calibration, and each card's settings by lookup opcode
         public readonly Dictionary<string, string> Device = new Dictionary<string, string>()
         {
-            { "label", "LOGGER01" }, { "xmit", "none" }, { "sensor1", "none" }, { "sensor2", "none" }, { "sensor3", "none" }, { "sensor4", "none" }
+            { "label", "LOGGER01" }, { "xmit", "lora" }, { "sensor1", "vw" }, { "sensor2", "420" }, { "sensor3", "digit" }, { "sensor4", "none" }
         };
         public readonly Dictionary<string, string> Calibration = new Dictionary<string, string>() { { "vbat_slope", "1" }, { "vbat_offset", "0" } };
         public readonly Dictionary<LinkOpcode, Dictionary<string, string>>[] Cards = new Dictionary<LinkOpcode, Dictionary<string, string>>[4];
         public readonly Dictionary<LinkOpcode, Dictionary<string, string>> Xmits = new Dictionary<LinkOpcode, Dictionary<string, string>>()
         {
-            { LinkOpcode.OPCODE_LORA_LOOKUP, new Dictionary<string, string>() { { "network_key", "" }, { "application_key", "" }, { "device_id", "" } } },
+            { LinkOpcode.OPCODE_LORA_LOOKUP, Table("network_key application_key device_id", "2B7E151628AED2A6ABF7158809CF4F3C", "000102030405060708090A0B0C0D0E0F", "evterel-01") },
             { LinkOpcode.OPCODE_WIFI_LOOKUP, new Dictionary<string, string>() }
         };
         public int SaveCount;
