@@ -1,7 +1,9 @@
 using System.IO;
 using System.IO.Ports;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
+using EvteRel.Comm.Phy;
 using EvteRel.Controls.Sensors;
 using EvteRel.Sensors;
 using EvteRel.Xmits;
@@ -9,6 +11,24 @@ using Xunit;
 
 namespace EvteRel.Tests
 {
+    // A link on which the device never answers
+    class SilentLink : ComInterface
+    {
+        public void Close() { }
+        public bool Reconnect() { return false; }
+        public void Send(string data) { }
+        public void Clear() { }
+        public void Send(byte[] byte_array, int offset = 0, int count = 0) { }
+        public string Read(int from, int length, bool remove = false) { return string.Empty; }
+        public byte[] ReadBytes(int from, int length, bool remove = false) { return new byte[0]; }
+        public byte[] ReadUntil(string until, int timeout = 10000, bool remove = false) { Thread.Sleep(timeout); return new byte[0]; }
+        public long Available() { return 0; }
+        public bool NeedPeriodicSync() { return true; }
+        public int InterfaceTimeout(int timeout) { return timeout; }
+        public int GetPacketMaxSize() { return 200; }
+        public string GetTimePerRegister(int count) { return "0"; }
+    }
+
     public class WindowTests
     {
         [Fact]
@@ -59,6 +79,20 @@ namespace EvteRel.Tests
                 Assert.Equal("Desconectado.", s.Status);
                 Assert.False(s.Find<Button>("read_bt").Enabled || s.Find<Button>("write_bt").Enabled || s.Find<TabControl>("tab_ctrl").Enabled);
                 Assert.True(s.Find<Button>("connect_bt").Enabled);
+            }
+        }
+
+        [Fact]
+        public void SilentDeviceFailsTheSyncAndItsProbesShowErro()
+        {
+            using (Session s = new Session(connect: false))
+            {
+                Ui.Call(s.Form, "OnInterfaceConnected", new SilentLink());
+                s.WaitStatus("Falha na sincronização com o dispositivo.");
+
+                s.Form.sensorSelectControl1.SetSensorType(SensorType.VibratingWire);
+                s.Find<Button>("btn_probe", s.Form.sensorSelectControl1.vwcfg1).PerformClick();
+                Ui.PumpUntil(() => Ui.Field<TextBox>(s.Form.sensorSelectControl1.vwcfg1, "value_tb").Text == "ERRO");
             }
         }
     }
