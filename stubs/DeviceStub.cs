@@ -402,7 +402,7 @@ namespace EvteRel.Stubs
             if (keyword.StartsWith("sensor"))
                 return Sensor.sensors.Any(s => s.code == value);
             if (keyword == "xmit")
-                return value == "none" || value == "wifi" || value == "lora";
+                return EvteRel.Xmits.Xmit.xmits.Any(x => x.code == value);
             if (keyword.EndsWith("_key"))
                 return Regex.IsMatch(value, "^[0-9A-Fa-f]+$");
             if (keyword.StartsWith("vbat_") || keyword == "slope" || keyword == "offset")

@@ -92,11 +92,7 @@ namespace EvteRel.Forms
                         else if (com_interface.NeedPeriodicSync() && !appBasic.TrySync(com_interface))
                             form.SetStatusLabel("Sem resposta do dispositivo.");
                     }
-                    catch (OperationCanceledException)
-                    {
-                        throw;
-                    }
-                    catch (Exception ex)
+                    catch (Exception ex) when (!(ex is OperationCanceledException))
                     {
                         form.SetStatusLabel("Erro: " + ex.Message);
                     }

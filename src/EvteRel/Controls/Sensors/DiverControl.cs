@@ -7,7 +7,6 @@ namespace EvteRel.Controls.Sensors
     // Diver/Baro sensor: reads its serial number and its real time pressure and temperature
     public class DiverControl : SensorProbeControl
     {
-        private Button btn_serial, btn_realtime;
         private TextBox serial_tb, pressure_tb, temperature_tb;
 
         public event EventHandler OnDiverSerialNumberButtonClick = null;
@@ -16,9 +15,9 @@ namespace EvteRel.Controls.Sensors
         public DiverControl()
         {
             probe_gp.Size = new System.Drawing.Size(461, 120);
-            btn_serial = AddButton(probe_gp, "btn_serial", "Número de série", 9, 20, btn_serial_Click);
+            AddButton(probe_gp, "btn_serial", "Número de série", 9, 20, btn_serial_Click);
             serial_tb = AddField(probe_gp, "Serial:", 140, 26, true);
-            btn_realtime = AddButton(probe_gp, "btn_realtime", "Tempo real", 9, 60, btn_realtime_Click);
+            AddButton(probe_gp, "btn_realtime", "Tempo real", 9, 60, btn_realtime_Click);
             pressure_tb = AddField(probe_gp, "Pressão:", 140, 58, true);
             temperature_tb = AddField(probe_gp, "Temperatura:", 140, 85, true);
         }

@@ -50,12 +50,11 @@ namespace EvteRel.Controls.Sensors
             return tb;
         }
 
-        protected static Button AddButton(Control parent, string name, string text, int x, int y, EventHandler click)
+        protected static void AddButton(Control parent, string name, string text, int x, int y, EventHandler click)
         {
             Button bt = new Button() { Name = name, Text = text, Location = new Point(x, y), Size = new Size(103, 30), UseVisualStyleBackColor = true };
             bt.Click += click;
             parent.Controls.Add(bt);
-            return bt;
         }
 
         protected static string GetText(TextBox tb)
