@@ -51,7 +51,7 @@ namespace EvteRel.Controls
                 }
                 File.WriteAllText(path, error_log_tb.Text.Replace("\n", "\r\n"), Encoding.UTF8);
             }
-            catch { }
+            catch (Exception ex) { MessageBox.Show(ex.Message); }
         }
         
         public void ProcessLogErrorPacket(byte[] packet, string ID)

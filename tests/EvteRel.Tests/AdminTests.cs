@@ -1,8 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Security.Cryptography;
 using System.Text;
 using System.Windows.Forms;
+using EvteRel.Comm.Link;
 using Xunit;
 
 namespace EvteRel.Tests
@@ -10,22 +12,37 @@ namespace EvteRel.Tests
     public class AdminTests
     {
         [Fact]
-        public void WrongPasswordOpensNoPanel()
+        public void OnlyThePasswordOfTheSettingsOpensThePanel()
         {
             using (Session s = new Session())
             {
-                TextBox password = null;
-                Ui.WhenShown(f => f.Text == "Renmetor - Admin Password", f =>
+                byte[] salt = Encoding.ASCII.GetBytes("sal-de-teste");
+                Properties.Settings.Default["AdminPasswordSalt"] = Convert.ToBase64String(salt);
+                Properties.Settings.Default["AdminPasswordHash"] = Convert.ToBase64String(new Rfc2898DeriveBytes("senha certa", salt, 10000).GetBytes(32));
+                try
                 {
-                    password = f.Controls.OfType<TextBox>().Single();
-                    password.Text = "senha errada";
-                    ((Button)f.AcceptButton).PerformClick();
-                });
-                s.Find<Button>("adm_bt").PerformClick();
-                Ui.Pump(300);
+                    foreach (var c in new[] { ("senha errada", false), ("senha certa", true) })
+                    {
+                        TextBox password = null;
+                        Ui.WhenShown(f => f.Text == "Renmetor - Admin Password", f =>
+                        {
+                            password = f.Controls.OfType<TextBox>().Single();
+                            password.Text = c.Item1;
+                            ((Button)f.AcceptButton).PerformClick();
+                        });
+                        s.Find<Button>("adm_bt").PerformClick();
+                        Ui.Pump(300);
 
-                Assert.True(password.UseSystemPasswordChar);
-                Assert.Empty(Application.OpenForms.OfType<DeviceAdminPanel>());
+                        Assert.True(password.UseSystemPasswordChar);
+                        Assert.Equal(c.Item2, Application.OpenForms.OfType<DeviceAdminPanel>().Any());
+                    }
+                }
+                finally
+                {
+                    Properties.Settings.Default.Reload();
+                    foreach (DeviceAdminPanel panel in Application.OpenForms.OfType<DeviceAdminPanel>().ToArray())
+                        panel.Close();
+                }
             }
         }
 
@@ -75,14 +92,20 @@ namespace EvteRel.Tests
         [Fact]
         public void FirmwareUpdateSendsAGoodImageAndRefusesAWrongFile()
         {
-            using (Session s = new Session())
+            LossyDevice device = new LossyDevice();
+            using (Session s = new Session(device: device))
             {
                 byte[] image = Enumerable.Range(0, 1500).Select(i => (byte)(i % 7 == 0 ? 0x10 : i)).ToArray();
                 OpenFileDialog dialog = Ui.Field<OpenFileDialog>(s.Form, "load_fw_dialog");
 
+                int lost = 0;
+                string message = null;
+                device.Lose = packet => packet[4] == (byte)LinkOpcode.OPCODE_FW_UPDATE_REQUEST && lost++ == 0;
+                Ui.AnswerMessageBox(DialogResult.Yes, text => message = text);
                 Ui.AnswerFileDialog(dialog, Firmware(s.Folder, "VyMpzbq12rv5qAb EvteRel HW1.0", image));
                 Ui.Call(s.Form, "atualizar_bt_Click", s.Form, EventArgs.Empty);
                 Ui.PumpUntil(() => s.Device.ResetReceived);
+                Assert.Contains("negada", message);
                 Assert.True(s.Device.FirmwareConfirmed);
                 Assert.Equal(image, s.Device.FirmwareImage);
                 Assert.Contains("Upload do firmware realizado com sucesso", s.Find<RichTextBox>("log_rtb").Text);
@@ -92,6 +115,11 @@ namespace EvteRel.Tests
                 Ui.Call(s.Form, "atualizar_bt_Click", s.Form, EventArgs.Empty);
                 Ui.PumpUntil(() => s.Find<RichTextBox>("log_rtb").Text.Contains("Arquivo de firmware inválido"));
                 Assert.Empty(s.Device.FirmwareImage);
+
+                device.Lose = packet => packet[4] == (byte)LinkOpcode.OPCODE_FW_UPDATE_PACKET;
+                Ui.AnswerFileDialog(dialog, Firmware(s.Folder, "VyMpzbq12rv5qAb EvteRel HW1.0", image));
+                Ui.Call(s.Form, "atualizar_bt_Click", s.Form, EventArgs.Empty);
+                Ui.PumpUntil(() => s.Find<RichTextBox>("log_rtb").Text.Contains("Sem resposta aos pacotes do firmware"));
             }
         }
     }

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using EvteRel.Comm.Link;
 using EvteRel.Comm.Phy;
 using EvteRel.Stubs;
 using Xunit;
@@ -16,11 +17,12 @@ namespace EvteRel.Tests
     public sealed class Session : IDisposable
     {
         public readonly Form1 Form = new Form1();
-        public readonly DeviceStub Device = new DeviceStub();
+        public readonly DeviceStub Device;
         public readonly string Folder = Path.Combine(Path.GetTempPath(), "evterel-" + Guid.NewGuid().ToString("N"));
 
-        public Session(bool connect = true)
+        public Session(bool connect = true, DeviceStub device = null)
         {
+            Device = device ?? new DeviceStub();
             Directory.CreateDirectory(Folder);
             Environment.CurrentDirectory = Folder;
             Form.Show();
@@ -63,6 +65,20 @@ namespace EvteRel.Tests
             Form.Dispose();
             Ui.Pump();
         }
+    }
+
+    // The stand-in behind a link that loses the packets the test names, and waits a tenth as long for answers
+    public class LossyDevice : DeviceStub, ComInterface
+    {
+        public Func<byte[], bool> Lose = packet => false;
+
+        public new void Send(byte[] byte_array, int offset = 0, int count = 0)
+        {
+            if (!Lose(new LinkBasic().UnscapePacket(byte_array, 0x10)))
+                base.Send(byte_array, offset, count);
+        }
+
+        public new int InterfaceTimeout(int timeout) { return timeout / 10; }
     }
 
     public static class Ui

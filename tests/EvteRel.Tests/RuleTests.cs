@@ -106,6 +106,7 @@ namespace EvteRel.Tests
 
             Assert.Equal("set 2 label \"poco1\"\nset 2 unit \"mca\"\n", Encoding.ASCII.GetString(ParamLookupCmds.WriteAll(SensorCard.Card2, table, 200).Single()));
             Assert.Equal(2, ParamLookupCmds.ReadAll(table, 5).Count);
+            Assert.Equal(new[] { 20, 17 }, ParamLookupCmds.WriteAll(SensorCard.Card2, table, 30).Select(cmd => cmd.Length));
             Assert.Equal("stb 4 unit \"mca\"\n", Encoding.ASCII.GetString(ParamLookupCmds.Strobe(SensorCard.Card4, table[1], 200)));
             Assert.Equal("set datetime \"01/02/26:03:04:05\"\n", Encoding.ASCII.GetString(ParamLookupCmds.WriteDateTime("01/02/26:03:04:05\n")));
         }
@@ -120,12 +121,14 @@ namespace EvteRel.Tests
                 new DeviceLookupSet("slope", v => values["slope"] = v)
             };
 
-            ParamLookupCmds.ParseReadResponse(Encoding.ASCII.GetBytes("label get: \"P1\"\nother get: \"x\"\nslope set: \"9\"\n"), table);
-            Assert.Equal(new Dictionary<string, string>() { { "label", "P1" } }, values);
+            ParamLookupCmds.ParseReadResponse(Encoding.ASCII.GetBytes("label get: \"P 1\"\nother get: \"x\"\nslope set: \"9\"\n"), table);
+            Assert.Equal(new Dictionary<string, string>() { { "label", "P 1" } }, values);
 
             ParamLookupCmds.ParseWriteResponse(Encoding.ASCII.GetBytes("label set: invalid\nslope set: \"2.5\"\n"), table);
-            Assert.Equal("P1", values["label"]);
+            Assert.Equal("P 1", values["label"]);
             Assert.Equal("2.5", values["slope"]);
+            ParamLookupCmds.ParseWriteResponse(Encoding.ASCII.GetBytes("label set: \"P 2\"\n"), table);
+            Assert.Equal("P 2", values["label"]);
 
             ParamLookupCmds.ParseStrobeResponse(Encoding.ASCII.GetBytes("stb: \"error\"\n"), table[0]);
             Assert.Equal("error", values["label"]);

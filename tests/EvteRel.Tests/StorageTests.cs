@@ -1,5 +1,6 @@
 using System.IO;
 using System.Windows.Forms;
+using EvteRel.Comm.Link;
 using Xunit;
 
 namespace EvteRel.Tests
@@ -9,7 +10,8 @@ namespace EvteRel.Tests
         [Fact]
         public void RegistersAreForcedDownloadedSavedCopiedAndErased()
         {
-            using (Session s = new Session())
+            LossyDevice device = new LossyDevice();
+            using (Session s = new Session(device: device))
             {
                 s.Device.Device["sensor2"] = "420";
                 s.Form.statusIDControl.SetDeviceLabel("LOGGER01");
@@ -18,6 +20,8 @@ namespace EvteRel.Tests
                 s.Click("log_force_bt", "Aquisição forçada.");
                 Assert.Equal(2, s.Device.Registers.Count);
 
+                int lost = 0;
+                device.Lose = packet => packet[4] == (byte)LinkOpcode.OPCODE_SYNC_PACKET && lost++ == 0;
                 s.Click("download_regs_bt", "Download dos registros concluído.");
                 ListView list = s.Find<ListView>("modreg_data_list");
                 Assert.Equal(2, list.Items.Count);
@@ -36,6 +40,11 @@ namespace EvteRel.Tests
                 Assert.StartsWith("ID;Datetime;Battery [V];", lines[0]);
                 Assert.StartsWith("LOGGER01;", lines[2]);
 
+                string message = null;
+                Ui.AnswerMessageBox(DialogResult.OK, text => message = text);
+                s.Form.registerPage.SaveToFile(Path.Combine(s.Folder, "sem-pasta", "registros.csv"));
+                Assert.NotNull(message);
+
                 Clipboard.Clear();
                 s.Find<Button>("btn_copyclip").PerformClick();
                 Ui.PumpUntil(() => Clipboard.GetText().Contains("LOGGER01"));
@@ -50,12 +59,15 @@ namespace EvteRel.Tests
         [Fact]
         public void ErrorLogIsDownloadedWithoutAnsiMarksSavedAndCleared()
         {
-            using (Session s = new Session())
+            LossyDevice device = new LossyDevice();
+            using (Session s = new Session(device: device))
             {
                 s.Form.sensorSelectControl1.SetSensorType(Sensors.SensorType.Modbus);
                 s.Click("btn_probe", "", s.Form.sensorSelectControl1.modbus1);
                 Ui.PumpUntil(() => s.Device.ErrorLog.Count == 1);
 
+                int lost = 0;
+                device.Lose = packet => packet[4] == (byte)LinkOpcode.OPCODE_READ_FILE && packet[7] == 'n' && lost++ == 0;
                 s.Click("download_log_bt", "Download do log de erros concluído.");
                 string log = s.Form.logPage.GetErrorLog();
                 Assert.Contains("ERRO probe 1 modbus\r\n", log);

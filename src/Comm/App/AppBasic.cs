@@ -398,7 +398,7 @@ namespace EvteRel.Comm.App
                             sed = linkBasic.MakePacket(LinkOpcode.OPCODE_SYNC_PACKET, null);
                             com_interface.Send(sed);
                         }
-                    } while (received_buffer != null && received_buffer.Length > 0 && --triesLeft > 0);
+                    } while (triesLeft-- > 0);
 
                     ControlUpdate.Resume(object_suspend);
                     return false;
@@ -468,7 +468,7 @@ namespace EvteRel.Comm.App
                             sed = linkBasic.MakePacket(LinkOpcode.OPCODE_READ_FILE, next);
                             com_interface.Send(sed);
                         }
-                    } while (record_packet != null && record_packet.Length > 0 && --triesLeft > 0);
+                    } while (triesLeft-- > 0);
 
                     return false;
                 }

@@ -31,13 +31,14 @@ namespace EvteRel.Comm.App
 
                 foreach (DeviceLookupSet item in lookup_table)
                 {
-                    content += "get " + item.keyword + "\n";
+                    string line = "get " + item.keyword + "\n";
 
-                    if (content.Length > size)
+                    if (content.Length > 0 && content.Length + line.Length > size)
                     {
                         cmds.Add(Encoding.GetEncoding("Windows-1252").GetBytes(content));
                         content = String.Empty;
                     }
+                    content += line;
                 }
 
                 if (content.Length > 0)
@@ -65,13 +66,14 @@ namespace EvteRel.Comm.App
 
                 foreach (DeviceLookupSetGet item in lookup_table)
                 {
-                    content += "set " + item.keyword + " \"" + SanitizeValue(item.GetHandler()) + "\"\n";
+                    string line = "set " + item.keyword + " \"" + SanitizeValue(item.GetHandler()) + "\"\n";
 
-                    if (content.Length > size)
+                    if (content.Length > 0 && content.Length + line.Length > size)
                     {
                         cmds.Add(Encoding.GetEncoding("Windows-1252").GetBytes(content));
                         content = String.Empty;
                     }
+                    content += line;
                 }
 
                 if (content.Length > 0)
@@ -97,13 +99,14 @@ namespace EvteRel.Comm.App
 
                 foreach (DeviceLookupSet item in lookup_table)
                 {
-                    content += "get " + Sensor.SensorCardToInt(sensorCard) + " " + item.keyword + "\n";
+                    string line = "get " + Sensor.SensorCardToInt(sensorCard) + " " + item.keyword + "\n";
 
-                    if (content.Length > size)
+                    if (content.Length > 0 && content.Length + line.Length > size)
                     {
                         cmds.Add(Encoding.GetEncoding("Windows-1252").GetBytes(content));
                         content = String.Empty;
                     }
+                    content += line;
                 }
 
                 if (content.Length > 0)
@@ -131,13 +134,14 @@ namespace EvteRel.Comm.App
 
                 foreach (DeviceLookupSetGet item in lookup_table)
                 {
-                    content += "set " + Sensor.SensorCardToInt(sensorCard) + " " + item.keyword + " \"" + SanitizeValue(item.GetHandler()) + "\"\n";
+                    string line = "set " + Sensor.SensorCardToInt(sensorCard) + " " + item.keyword + " \"" + SanitizeValue(item.GetHandler()) + "\"\n";
 
-                    if (content.Length > size)
+                    if (content.Length > 0 && content.Length + line.Length > size)
                     {
                         cmds.Add(Encoding.GetEncoding("Windows-1252").GetBytes(content));
                         content = String.Empty;
                     }
+                    content += line;
                 }
 
                 if (content.Length > 0)
@@ -311,7 +315,7 @@ namespace EvteRel.Comm.App
 
                 foreach (string blol in lines)
                 {
-                    string[] words = Regex.Split(blol, " ");
+                    string[] words = blol.Split(new char[] { ' ' }, 3);
                     if (words.Length < 2) continue;
                     if (words[1] == "get:")
                     {
@@ -344,7 +348,7 @@ namespace EvteRel.Comm.App
 
                 foreach (string blol in lines)
                 {
-                    string[] words = Regex.Split(blol, " ");
+                    string[] words = blol.Split(new char[] { ' ' }, 3);
 
                     if (words.Length < 2) continue;
 

@@ -24,6 +24,7 @@ namespace EvteRel.Controls
         {
             try
             {
+                string chosen = serial_ports_cb.Text;
                 serial_ports_cb.Items.Clear();
                 string[] ports = SerialPort.GetPortNames();
                 foreach (string port in ports)
@@ -31,7 +32,7 @@ namespace EvteRel.Controls
                     serial_ports_cb.Items.Add(port);
                 }
                 if (serial_ports_cb.Items.Count > 0)
-                    serial_ports_cb.SelectedIndex = 0;
+                    serial_ports_cb.SelectedIndex = Math.Max(serial_ports_cb.Items.IndexOf(chosen), 0);
             }
             catch { }
         }

@@ -350,7 +350,8 @@ namespace EvteRel.Controls
             Helpers.InputBox.SetLanguage(Helpers.InputBox.Language.English);
             DialogResult result = Helpers.InputBox.ShowDialog("Entre com a senha de autenticação do administrador:", "Renmetor - Admin Password", Helpers.InputBox.Icon.Question, Helpers.InputBox.Buttons.OkCancel, Helpers.InputBox.Type.TextBox, null, true, true, null);
             if ((result == DialogResult.OK || result == DialogResult.Yes)
-                && Helpers.InputBox.ResultValue.Equals("ADMIN_PASSWORD_PLACEHOLDER"))
+                && Convert.ToBase64String(new System.Security.Cryptography.Rfc2898DeriveBytes(Helpers.InputBox.ResultValue,
+                    Convert.FromBase64String(Properties.Settings.Default.AdminPasswordSalt), 10000).GetBytes(32)).Equals(Properties.Settings.Default.AdminPasswordHash))
             {
                 if (OnAdministratorButtonClick != null) OnAdministratorButtonClick.Invoke(sender, e);
             }

@@ -12,5 +12,22 @@ namespace EvteRel.Properties {
                 return defaultInstance;
             }
         }
+        
+        // Salt and PBKDF2 hash of the administrator password; a site may set its own in the .exe.config
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("4QYWb6mLZ8OxFbxW4Az/Ww==")]
+        public string AdminPasswordSalt {
+            get {
+                return ((string)(this["AdminPasswordSalt"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("ENHPWKVXyXut/Q85Kor8llQNhky/Ke1CxzZVlQbx3CM=")]
+        public string AdminPasswordHash {
+            get {
+                return ((string)(this["AdminPasswordHash"]));
+            }
+        }
     }
 }

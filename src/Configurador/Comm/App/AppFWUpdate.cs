@@ -94,7 +94,10 @@ namespace EvteRel.Comm.App
 
                             state = PROGRAM_STATE.SENDING_PACKETS;
                         } else {
-                            terminal_cb("* Requisição de atualização de firmware negada. Pressione qualquer tecla para tentar novamente.\r\n"); 
+                            terminal_cb("* Requisição de atualização de firmware negada.\r\n");
+                            if (retries == 0 || MessageBox.Show("Requisição de atualização de firmware negada. Deseja tentar novamente?", "Tentar novamente?", MessageBoxButtons.YesNo) != DialogResult.Yes)
+                                return;
+                            retries--;
                         }
                         break;
 
@@ -213,6 +216,15 @@ namespace EvteRel.Comm.App
                                 return;
                             }
                         }
+                        break;
+
+                    // Reopening the link and asking for the update again
+                    case PROGRAM_STATE.RECONNECT:
+                        terminal_cb("* Sem resposta aos pacotes do firmware. Reconectando...\r\n");
+                        if (retries-- == 0 || !com_interface.Reconnect())
+                            return;
+                        packet_retries = 4;
+                        state = PROGRAM_STATE.STARTING_UP;
                         break;
                 }
             }

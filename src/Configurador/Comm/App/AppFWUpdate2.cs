@@ -53,6 +53,7 @@ namespace EvteRel.Comm.App
         {
             DateTime start = DateTime.Now;
             int retries = 3;
+            int packet_retries = 4;
 
             state = PROGRAM_STATE.CHECKING_UP_AV;
 
@@ -114,7 +115,10 @@ namespace EvteRel.Comm.App
                         }
                         else
                         {
-                            terminal_cb("* Requisição de atualização de firmware negada. Pressione qualquer tecla para tentar novamente.\r\n");
+                            terminal_cb("* Requisição de atualização de firmware negada.\r\n");
+                            if (retries == 0 || MessageBox.Show("Requisição de atualização de firmware negada. Deseja tentar novamente?", "Tentar novamente?", MessageBoxButtons.YesNo) != DialogResult.Yes)
+                                return;
+                            retries--;
                         }
                         break;
 
@@ -141,6 +145,7 @@ namespace EvteRel.Comm.App
                             // Se o pacote esta correto
                             if (slink.FWUPPacketCheck(data_received, out response_pkt_num, out resend_offset))
                             {
+                                packet_retries = 4;
                                 packet_number++;
                                 total_sent += length_sending;
 
@@ -152,10 +157,16 @@ namespace EvteRel.Comm.App
                             {
                                 total_sent = resend_offset;
                                 packet_number = response_pkt_num;
+                                packet_retries = 4;
 
                                 terminal_cb("* Requisitando pacote número " + response_pkt_num + "\r\n");
 
                                 Thread.Sleep(com_interface.InterfaceTimeout(2000) / 2);
+                            }
+                            else if (packet_retries-- == 0)
+                            {
+                                terminal_cb("* Sem resposta aos pacotes do firmware.\r\n");
+                                return;
                             }
                         }
                         else

@@ -106,9 +106,9 @@ namespace EvteRel.Controls
 
                 System.IO.File.WriteAllText(path, registers, Encoding.UTF8);
             }
-            catch 
+            catch (Exception ex)
             {
-                
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -144,9 +144,9 @@ namespace EvteRel.Controls
 
                 Clipboard.SetText(registers);
             }
-            catch
+            catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message);
             }
         }
 
