@@ -1,7 +1,6 @@
 using System.IO;
 using System.IO.Ports;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using EvteRel.Comm.Phy;
 using EvteRel.Controls.Sensors;
@@ -11,24 +10,6 @@ using Xunit;
 
 namespace EvteRel.Tests
 {
-    // A link on which the device never answers
-    class SilentLink : ComInterface
-    {
-        public void Close() { }
-        public bool Reconnect() { return false; }
-        public void Send(string data) { }
-        public void Clear() { }
-        public void Send(byte[] byte_array, int offset = 0, int count = 0) { }
-        public string Read(int from, int length, bool remove = false) { return string.Empty; }
-        public byte[] ReadBytes(int from, int length, bool remove = false) { return new byte[0]; }
-        public byte[] ReadUntil(string until, int timeout = 10000, bool remove = false) { Thread.Sleep(timeout); return new byte[0]; }
-        public long Available() { return 0; }
-        public bool NeedPeriodicSync() { return true; }
-        public int InterfaceTimeout(int timeout) { return timeout; }
-        public int GetPacketMaxSize() { return 200; }
-        public string GetTimePerRegister(int count) { return "0"; }
-    }
-
     public class WindowTests
     {
         [Fact]
@@ -87,7 +68,7 @@ namespace EvteRel.Tests
         {
             using (Session s = new Session(connect: false))
             {
-                Ui.Call(s.Form, "OnInterfaceConnected", new SilentLink());
+                Ui.Call(s.Form, "OnInterfaceConnected", (ComInterface)new LossyDevice() { Lose = packet => true });
                 s.WaitStatus("Falha na sincronização com o dispositivo.");
 
                 s.Form.sensorSelectControl1.SetSensorType(SensorType.VibratingWire);
