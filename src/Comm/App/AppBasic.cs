@@ -48,7 +48,7 @@ namespace EvteRel.Comm.App
                         com_interface.Clear();
                         com_interface.Send(Get_ID);
                         received_buffer = linkBasic.UnscapePacket(
-                            com_interface.ReadUntil(Converter.GetString(new byte[] { 16, 3 }), com_interface.InterfaceTimeout(2000), true), 16);
+                            com_interface.ReadUntil(Converter.GetString(new byte[] { ProtocolConstants.ASCII_DLE, ProtocolConstants.ASCII_ETX }), com_interface.InterfaceTimeout(2000), true), ProtocolConstants.ASCII_DLE);
                     }
                 } while ((received_buffer == null || received_buffer.Length == 0 ||
                     !linkBasic.CheckDeviceID(received_buffer, out deviceID)) && --triesLeft > 0);
@@ -89,7 +89,7 @@ namespace EvteRel.Comm.App
                             byte[] sed = linkBasic.MakePacket(LinkOpcode.OPCODE_APP_LOOKUP, cmd_orig);
                             com_interface.Send(sed);
                             received_buffer = linkBasic.UnscapePacket(
-                                com_interface.ReadUntil(Converter.GetString(new byte[] { 16, 3 }), com_interface.InterfaceTimeout(2000), true), 16);
+                                com_interface.ReadUntil(Converter.GetString(new byte[] { ProtocolConstants.ASCII_DLE, ProtocolConstants.ASCII_ETX }), com_interface.InterfaceTimeout(2000), true), ProtocolConstants.ASCII_DLE);
                         }
                         received_buffer = linkBasic.GetPayloadData(received_buffer);
                     } while ((received_buffer == null || received_buffer.Length == 0) && --triesLeft > 0);
@@ -117,7 +117,7 @@ namespace EvteRel.Comm.App
                         byte[] sed_save = linkBasic.MakePacket(LinkOpcode.OPCODE_APP_LOOKUP, cmd_save_orig);
                         com_interface.Send(sed_save);
                         received_buffer_save = linkBasic.UnscapePacket(
-                            com_interface.ReadUntil(Converter.GetString(new byte[] { 16, 3 }), com_interface.InterfaceTimeout(2000), true), 16);
+                            com_interface.ReadUntil(Converter.GetString(new byte[] { ProtocolConstants.ASCII_DLE, ProtocolConstants.ASCII_ETX }), com_interface.InterfaceTimeout(2000), true), ProtocolConstants.ASCII_DLE);
                     }
                     received_buffer_save = linkBasic.GetPayloadData(received_buffer_save);
                 } while ((received_buffer_save == null || received_buffer_save.Length == 0) && --triesLeftSave > 0);
@@ -158,7 +158,7 @@ namespace EvteRel.Comm.App
                         byte[] sed = linkBasic.MakePacket(LinkOpcode.OPCODE_APP_LOOKUP, cmd_orig);
                         com_interface.Send(sed);
                         received_buffer = linkBasic.UnscapePacket(
-                            com_interface.ReadUntil(Converter.GetString(new byte[] { 16, 3 }), com_interface.InterfaceTimeout(5000), true), 16);
+                            com_interface.ReadUntil(Converter.GetString(new byte[] { ProtocolConstants.ASCII_DLE, ProtocolConstants.ASCII_ETX }), com_interface.InterfaceTimeout(5000), true), ProtocolConstants.ASCII_DLE);
                     }
                     received_buffer = linkBasic.GetPayloadData(received_buffer);
                 } while ((received_buffer == null || received_buffer.Length == 0) && --triesLeft > 0);
@@ -223,7 +223,7 @@ namespace EvteRel.Comm.App
                         byte[] sed = linkBasic.MakePacket(LinkOpcode.OPCODE_APP_LOOKUP, cmd_orig);
                         com_interface.Send(sed);
                         received_buffer = linkBasic.UnscapePacket(
-                            com_interface.ReadUntil(Converter.GetString(new byte[] { 16, 3 }), com_interface.InterfaceTimeout(2000), true), 16);
+                            com_interface.ReadUntil(Converter.GetString(new byte[] { ProtocolConstants.ASCII_DLE, ProtocolConstants.ASCII_ETX }), com_interface.InterfaceTimeout(2000), true), ProtocolConstants.ASCII_DLE);
                     }
                     received_buffer = linkBasic.GetPayloadData(received_buffer);
                 } while ((received_buffer == null || received_buffer.Length == 0) && --triesLeft > 0);
@@ -261,7 +261,7 @@ namespace EvteRel.Comm.App
                         byte[] sed = linkBasic.MakePacket(LinkOpcode.OPCODE_APP_LOOKUP, cmd_orig);
                         com_interface.Send(sed);
                         received_buffer = linkBasic.UnscapePacket(
-                            com_interface.ReadUntil(Converter.GetString(new byte[] { 16, 3 }), com_interface.InterfaceTimeout(5000), true), 16);
+                            com_interface.ReadUntil(Converter.GetString(new byte[] { ProtocolConstants.ASCII_DLE, ProtocolConstants.ASCII_ETX }), com_interface.InterfaceTimeout(5000), true), ProtocolConstants.ASCII_DLE);
                     }
                     received_buffer = linkBasic.GetPayloadData(received_buffer);
                 } while ((received_buffer == null || received_buffer.Length == 0) && --triesLeft > 0);
@@ -300,7 +300,7 @@ namespace EvteRel.Comm.App
                     com_interface.Send(sed);
 
                     received_buffer = linkBasic.UnscapePacket(
-                        com_interface.ReadUntil(Converter.GetString(new byte[] { 16, 3 }), com_interface.InterfaceTimeout(5000), true), 16);
+                        com_interface.ReadUntil(Converter.GetString(new byte[] { ProtocolConstants.ASCII_DLE, ProtocolConstants.ASCII_ETX }), com_interface.InterfaceTimeout(5000), true), ProtocolConstants.ASCII_DLE);
 
                     if (received_buffer == null || received_buffer.Length == 0)
                         return false;
@@ -312,7 +312,7 @@ namespace EvteRel.Comm.App
                         received_buffer = null;
 
                         received_buffer = linkBasic.UnscapePacket(
-                            com_interface.ReadUntil(Converter.GetString(new byte[] { 16, 3 }), com_interface.InterfaceTimeout(5000), true), 16);
+                            com_interface.ReadUntil(Converter.GetString(new byte[] { ProtocolConstants.ASCII_DLE, ProtocolConstants.ASCII_ETX }), com_interface.InterfaceTimeout(5000), true), ProtocolConstants.ASCII_DLE);
 
                         if (received_buffer != null && received_buffer.Length > 0)
                         {
@@ -357,7 +357,7 @@ namespace EvteRel.Comm.App
                         received_buffer = null;
 
                         received_buffer = linkBasic.UnscapePacket(
-                        com_interface.ReadUntil(Converter.GetString(new byte[] { 16, 3 }), com_interface.InterfaceTimeout(2000), true), 16);
+                        com_interface.ReadUntil(Converter.GetString(new byte[] { ProtocolConstants.ASCII_DLE, ProtocolConstants.ASCII_ETX }), com_interface.InterfaceTimeout(2000), true), ProtocolConstants.ASCII_DLE);
 
                         if (received_buffer != null && received_buffer.Length > 0)
                         {
@@ -436,11 +436,11 @@ namespace EvteRel.Comm.App
                         record_packet = null;
 
                         record_packet = linkBasic.UnscapePacket(
-                        com_interface.ReadUntil(Converter.GetString(new byte[] { 16, 3 }), com_interface.InterfaceTimeout(2000), true), 16);
+                        com_interface.ReadUntil(Converter.GetString(new byte[] { ProtocolConstants.ASCII_DLE, ProtocolConstants.ASCII_ETX }), com_interface.InterfaceTimeout(2000), true), ProtocolConstants.ASCII_DLE);
 
                         if (record_packet != null && record_packet.Length > 0)
                         {
-                            if (record_packet[4] != 29)
+                            if (record_packet[4] != (byte)LinkOpcode.OPCODE_READ_FILE)
                             {
                                 return false;
                             }
@@ -486,10 +486,10 @@ namespace EvteRel.Comm.App
         {
             try 
             {
-                if (data_received[4] == 20)
+                if (data_received[4] == (byte)LinkOpcode.OPCODE_SYNC_PACKET)
                     return SYNC_READ_PACKET.READ_PACKET;
 
-                if (data_received[4] == 21)
+                if (data_received[4] == (byte)LinkOpcode.OPCODE_SYNC_FINISH)
                     return SYNC_READ_PACKET.READ_FINISH;
 
             }
@@ -524,7 +524,7 @@ namespace EvteRel.Comm.App
                         byte[] sed = linkBasic.MakePacket(LinkOpcode.OPCODE_APP_LOOKUP, cmd_orig);
                         com_interface.Send(sed);
                         received_buffer = linkBasic.UnscapePacket(
-                            com_interface.ReadUntil(Converter.GetString(new byte[] { 16, 3 }), com_interface.InterfaceTimeout(5000), true), 16);
+                            com_interface.ReadUntil(Converter.GetString(new byte[] { ProtocolConstants.ASCII_DLE, ProtocolConstants.ASCII_ETX }), com_interface.InterfaceTimeout(5000), true), ProtocolConstants.ASCII_DLE);
                     }
                     received_buffer = linkBasic.GetPayloadData(received_buffer);
                 } while ((received_buffer == null || received_buffer.Length == 0) && --triesLeft > 0);
@@ -567,7 +567,7 @@ namespace EvteRel.Comm.App
                         byte[] sed = linkBasic.MakePacket(LinkOpcode.OPCODE_SET_SERIAL, cmd_orig);
                         com_interface.Send(sed);
                         received_buffer = linkBasic.UnscapePacket(
-                            com_interface.ReadUntil(Converter.GetString(new byte[] { 16, 3 }), com_interface.InterfaceTimeout(60000), true), 16);
+                            com_interface.ReadUntil(Converter.GetString(new byte[] { ProtocolConstants.ASCII_DLE, ProtocolConstants.ASCII_ETX }), com_interface.InterfaceTimeout(60000), true), ProtocolConstants.ASCII_DLE);
                     }
                 } while ((received_buffer == null || received_buffer.Length == 0) && --triesLeft > 0);
 
@@ -609,7 +609,7 @@ namespace EvteRel.Comm.App
                         byte[] sed = linkBasic.MakePacket(LinkOpcode.OPCODE_SET_FABDATE, cmd_orig);
                         com_interface.Send(sed);
                         received_buffer = linkBasic.UnscapePacket(
-                            com_interface.ReadUntil(Converter.GetString(new byte[] { 16, 3 }), com_interface.InterfaceTimeout(60000), true), 16);
+                            com_interface.ReadUntil(Converter.GetString(new byte[] { ProtocolConstants.ASCII_DLE, ProtocolConstants.ASCII_ETX }), com_interface.InterfaceTimeout(60000), true), ProtocolConstants.ASCII_DLE);
                     }
                 } while ((received_buffer == null || received_buffer.Length == 0) && --triesLeft > 0);
 
@@ -648,7 +648,7 @@ namespace EvteRel.Comm.App
                             byte[] sed = linkBasic.MakePacket(LinkOpcode.OPCODE_APP_LOOKUP, cmd_orig);
                             com_interface.Send(sed);
                             received_buffer_orig = linkBasic.UnscapePacket(
-                                com_interface.ReadUntil(Converter.GetString(new byte[] { 16, 3 }), com_interface.InterfaceTimeout(3000), true), 16);
+                                com_interface.ReadUntil(Converter.GetString(new byte[] { ProtocolConstants.ASCII_DLE, ProtocolConstants.ASCII_ETX }), com_interface.InterfaceTimeout(3000), true), ProtocolConstants.ASCII_DLE);
                         }
 
                         if (received_buffer_orig == null)
@@ -691,7 +691,7 @@ namespace EvteRel.Comm.App
                         com_interface.Send(sed);
 
                         config_received = linkBasic.UnscapePacket(
-                            com_interface.ReadUntil(Converter.GetString(new byte[] { 16, 3 }), com_interface.InterfaceTimeout(5000), true), 16);
+                            com_interface.ReadUntil(Converter.GetString(new byte[] { ProtocolConstants.ASCII_DLE, ProtocolConstants.ASCII_ETX }), com_interface.InterfaceTimeout(5000), true), ProtocolConstants.ASCII_DLE);
                     }
 
                     config_bytes = linkBasic.GetLogPayload(config_received);
@@ -728,7 +728,7 @@ namespace EvteRel.Comm.App
                         com_interface.Send(sed);
 
                         received_packet = linkBasic.UnscapePacket(
-                        com_interface.ReadUntil(Converter.GetString(new byte[] { 16, 3 }), com_interface.InterfaceTimeout(5000), true), 16);
+                        com_interface.ReadUntil(Converter.GetString(new byte[] { ProtocolConstants.ASCII_DLE, ProtocolConstants.ASCII_ETX }), com_interface.InterfaceTimeout(5000), true), ProtocolConstants.ASCII_DLE);
                     }
                 } while (received_packet == null && --triesLeft > 0);
 
@@ -753,8 +753,8 @@ namespace EvteRel.Comm.App
                 byte[] outcmds = linkBasic.Sync(LINK_TYPE.SYNC_NORMALCFG);
                 set_interface.Send(outcmds);
 
-                received_packet = linkBasic.UnscapePacket(set_interface.ReadUntil(Converter.GetString(new byte[] { 16, 3 }),
-                    set_interface.InterfaceTimeout(1000), true), 16);
+                received_packet = linkBasic.UnscapePacket(set_interface.ReadUntil(Converter.GetString(new byte[] { ProtocolConstants.ASCII_DLE, ProtocolConstants.ASCII_ETX }),
+                    set_interface.InterfaceTimeout(1000), true), ProtocolConstants.ASCII_DLE);
             }
 
             if (linkBasic.CheckSync(received_packet))
@@ -789,7 +789,7 @@ namespace EvteRel.Comm.App
                             byte[] sed = linkBasic.MakePacket(LinkOpcode.OPCODE_CALIB_LOOKUP, cmd_orig);
                             com_interface.Send(sed);
                             received_buffer_orig = linkBasic.UnscapePacket(
-                                com_interface.ReadUntil(Converter.GetString(new byte[] { 16, 3 }), com_interface.InterfaceTimeout(500), true), 16);
+                                com_interface.ReadUntil(Converter.GetString(new byte[] { ProtocolConstants.ASCII_DLE, ProtocolConstants.ASCII_ETX }), com_interface.InterfaceTimeout(500), true), ProtocolConstants.ASCII_DLE);
                         }
 
                         if (received_buffer_orig == null)

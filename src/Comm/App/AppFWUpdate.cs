@@ -54,8 +54,8 @@ namespace EvteRel.Comm.App
                             byte[] entire_file = fs.ReadBytes((int)fileInfo.Length);
                             
                             // Discard signature
-                            fwup_file = new byte[entire_file.Length - 65536];
-                            Array.Copy(entire_file, 65536, fwup_file, 0, entire_file.Length - 65536);
+                            fwup_file = new byte[entire_file.Length - Constants.FWBOOT_OFFSET];
+                            Array.Copy(entire_file, Constants.FWBOOT_OFFSET, fwup_file, 0, entire_file.Length - Constants.FWBOOT_OFFSET);
 
                             terminal_cb("* Nova versão de firmware encontrada. Preparando para atualizar...\r\n");
 

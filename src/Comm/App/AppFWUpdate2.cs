@@ -37,7 +37,7 @@ namespace EvteRel.Comm.App
                 BinaryReader fs = new BinaryReader(new FileStream(file_path, FileMode.Open));
                 FileInfo fileInfo = new FileInfo(file_path);
 
-                string partial_file = Converter.GetString(fs.ReadBytes(0x10000));
+                string partial_file = Converter.GetString(fs.ReadBytes(Constants.FWBOOT_OFFSET));
                 fs.Close();
 
                 if ((partial_file.IndexOf("VyMpzbq12rv5qAb") >= 0) &&
@@ -72,8 +72,8 @@ namespace EvteRel.Comm.App
                             byte[] entire_file = fs.ReadBytes((int)fileInfo.Length);
 
                             // Discard signature
-                            fwup_file = new byte[entire_file.Length - 65536];
-                            Array.Copy(entire_file, 65536, fwup_file, 0, entire_file.Length - 65536);
+                            fwup_file = new byte[entire_file.Length - Constants.FWBOOT_OFFSET];
+                            Array.Copy(entire_file, Constants.FWBOOT_OFFSET, fwup_file, 0, entire_file.Length - Constants.FWBOOT_OFFSET);
 
                             terminal_cb("* Nova versão de firmware encontrada. Preparando para atualizar...\r\n");
 

@@ -52,7 +52,7 @@ namespace EvteRel.Comm.App
                             var packet = linkBasic.MakePacket(opcode, wf);
                             com_interface.Send(packet);
 
-                            bytes = linkBasic.UnscapePacket(com_interface.ReadUntil(Converter.GetString(new byte[] { 0x10, 0x03 }), com_interface.InterfaceTimeout(5000), true), 0x10);
+                            bytes = linkBasic.UnscapePacket(com_interface.ReadUntil(Converter.GetString(new byte[] { ProtocolConstants.ASCII_DLE, ProtocolConstants.ASCII_ETX }), com_interface.InterfaceTimeout(5000), true), ProtocolConstants.ASCII_DLE);
                         }
 
 
@@ -120,7 +120,7 @@ namespace EvteRel.Comm.App
                             var packet = linkBasic.MakePacket(opcode, wf);
                             com_interface.Send(packet);
 
-                            bytes = linkBasic.UnscapePacket(com_interface.ReadUntil(Converter.GetString(new byte[] { 0x10, 0x03 }), com_interface.InterfaceTimeout(2000), true), 0x10);
+                            bytes = linkBasic.UnscapePacket(com_interface.ReadUntil(Converter.GetString(new byte[] { ProtocolConstants.ASCII_DLE, ProtocolConstants.ASCII_ETX }), com_interface.InterfaceTimeout(2000), true), ProtocolConstants.ASCII_DLE);
                         }
 
                         bytes_res = linkBasic.GetPayloadData(bytes);
@@ -156,7 +156,7 @@ namespace EvteRel.Comm.App
                         var packet = linkBasic.MakePacket(opcode, wf2);
                         com_interface.Send(packet);
 
-                        bytes2 = linkBasic.UnscapePacket(com_interface.ReadUntil(Converter.GetString(new byte[] { 0x10, 0x03 }), com_interface.InterfaceTimeout(2000), true), 0x10);
+                        bytes2 = linkBasic.UnscapePacket(com_interface.ReadUntil(Converter.GetString(new byte[] { ProtocolConstants.ASCII_DLE, ProtocolConstants.ASCII_ETX }), com_interface.InterfaceTimeout(2000), true), ProtocolConstants.ASCII_DLE);
                     }
 
                     bytes_res2 = linkBasic.GetPayloadData(bytes2);

@@ -53,7 +53,7 @@ namespace EvteRel.Comm.App
                             var packet = linkBasic.MakePacket(opcode, read_param);
                             com_interface.Send(packet);
 
-                            bytes = linkBasic.UnscapePacket(com_interface.ReadUntil(Converter.GetString(new byte[] { 0x10, 0x03 }), com_interface.InterfaceTimeout(timeout), true), 0x10);
+                            bytes = linkBasic.UnscapePacket(com_interface.ReadUntil(Converter.GetString(new byte[] { ProtocolConstants.ASCII_DLE, ProtocolConstants.ASCII_ETX }), com_interface.InterfaceTimeout(timeout), true), ProtocolConstants.ASCII_DLE);
                         }
 
                         payload = linkBasic.GetPayloadData(bytes);

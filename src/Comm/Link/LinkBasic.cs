@@ -39,11 +39,11 @@ namespace EvteRel.Comm.Link
             try
             {
                 if (data != null && data.Length >= 11)
-                    if (data[0] == 0x10 &&
+                    if (data[0] == ProtocolConstants.ASCII_DLE &&
                         data[1] == 0x02 &&
-                        data[4] == 0x03 && data[5] == 0x01 && data[6] == 0x00 &&
-                        data[10] == 0x10 &&
-                        data[11] == 0x03)
+                        data[4] == (byte)LinkOpcode.OPCODE_SYNC && data[5] == 0x01 && data[6] == 0x00 &&
+                        data[10] == ProtocolConstants.ASCII_DLE &&
+                        data[11] == ProtocolConstants.ASCII_ETX)
                         return true;
             }
             catch
@@ -72,9 +72,9 @@ namespace EvteRel.Comm.Link
             try
             {
                 if (data != null && data.Length >= 11)
-                    if (data[0] == 0x10 &&
+                    if (data[0] == ProtocolConstants.ASCII_DLE &&
                         data[1] == 0x02 &&
-                        data[4] == 0x04)
+                        data[4] == (byte)LinkOpcode.OPCODE_DEVICE_INFO)
                     {
                         string log = Converter.GetString(data);
 
@@ -135,9 +135,9 @@ namespace EvteRel.Comm.Link
             try
             {
                 if (data != null && data.Length >= 11)
-                    if (data[0] == 0x10 &&
+                    if (data[0] == ProtocolConstants.ASCII_DLE &&
                         data[1] == 0x02 &&
-                        data[4] == 0x05)
+                        data[4] == (byte)LinkOpcode.OPCODE_APP_INFO)
                     {
                         string log = Converter.GetString(data);
 
@@ -196,11 +196,11 @@ namespace EvteRel.Comm.Link
             try
             {
                 if (data != null && data.Length >= 11)
-                    if (data[0] == 0x10 &&
+                    if (data[0] == ProtocolConstants.ASCII_DLE &&
                         data[1] == 0x02 &&
-                        data[4] == 0x0d && data[5] == 0x00 && data[6] == 0x00 &&
-                        data[9] == 0x10 &&
-                        data[10] == 0x03)
+                        data[4] == (byte)LinkOpcode.OPCODE_FW_UPDATE_REQUEST && data[5] == 0x00 && data[6] == 0x00 &&
+                        data[9] == ProtocolConstants.ASCII_DLE &&
+                        data[10] == ProtocolConstants.ASCII_ETX)
                         return true;
             }
             catch
@@ -250,7 +250,7 @@ namespace EvteRel.Comm.Link
             int real_length = length;
             for (int i = pos; i < pos + real_length; i++)
             {
-                if (data[i] == 0x10)
+                if (data[i] == ProtocolConstants.ASCII_DLE)
                     real_length--;
             }
 
@@ -265,9 +265,9 @@ namespace EvteRel.Comm.Link
             try
             {
                 if (data != null && data.Length >= 11)
-                    if (data[0] == 0x10 &&
+                    if (data[0] == ProtocolConstants.ASCII_DLE &&
                         data[1] == 0x02 &&
-                        data[4] == 0x0e)
+                        data[4] == (byte)LinkOpcode.OPCODE_FW_UPDATE_PACKET)
                     {
                         if (data[7] == 0x01)
                             return true;
@@ -304,9 +304,9 @@ namespace EvteRel.Comm.Link
             try
             {
                 if (data != null && data.Length >= 11)
-                    if (data[0] == 0x10 &&
+                    if (data[0] == ProtocolConstants.ASCII_DLE &&
                         data[1] == 0x02 &&
-                        data[4] == 0x0f)
+                        data[4] == (byte)LinkOpcode.OPCODE_FW_UPDATE_CONFIRM)
                     {
                         if (data[5] == 0x00 && data[6] == 0x00)
                             return true;
@@ -402,12 +402,12 @@ namespace EvteRel.Comm.Link
                 byte[] crc_data = crc_manager.ComputeChecksumBytes(packet, 0, 5 + length, 0xffff);
                 Array.Copy(crc_data, 0, packet, 5 + length, 2);
 
-                packet = ScapePacket(packet, 0x10, 0x00);
+                packet = ScapePacket(packet, ProtocolConstants.ASCII_DLE, 0x00);
 
                 byte[] complete_packet = new byte[4 + packet.Length];
-                Array.Copy(new byte[] { 0x10, 0x02 }, complete_packet, 2);
+                Array.Copy(new byte[] { ProtocolConstants.ASCII_DLE, 0x02 }, complete_packet, 2);
                 Array.Copy(packet, 0, complete_packet, 2, packet.Length);
-                Array.Copy(new byte[] { 0x10, 0x03 }, 0, complete_packet, 2 + packet.Length, 2);
+                Array.Copy(new byte[] { ProtocolConstants.ASCII_DLE, ProtocolConstants.ASCII_ETX }, 0, complete_packet, 2 + packet.Length, 2);
 
 
                 pid += 1;
