@@ -93,7 +93,7 @@ namespace EvteRel.Controls
                     registers += col.name + ";";
                 }
                 i = registers.Length;
-                registers = registers.Substring(0, (int)(i - 1));
+                registers = registers.Substring(0, i - 1);
                 registers += "\r\n";
                 for (int j = 0; j < modreg_data_list.Items.Count; j++)
                 {
@@ -131,7 +131,7 @@ namespace EvteRel.Controls
                     registers += col.name + "\t";
                 }
                 i = registers.Length;
-                registers = registers.Substring(0, (int)(i - 1));
+                registers = registers.Substring(0, i - 1);
                 registers += "\r\n";
                 for (int j = 0; j < modreg_data_list.Items.Count; j++)
                 {
@@ -247,7 +247,7 @@ namespace EvteRel.Controls
 
         public int RegisterLength()
         {
-            return (int)register_size;
+            return register_size;
         }
 
         public void RegisterParseJson(byte[] register, string ID)
@@ -295,7 +295,7 @@ namespace EvteRel.Controls
 
                 byte[] value1 = new byte[4];
 
-                int timestamp = (int)(register[3] * 0x1000000 + register[2] * 0x10000 + register[1] * 0x100 + register[0]);
+                int timestamp = register[3] * 0x1000000 + register[2] * 0x10000 + register[1] * 0x100 + register[0];
                 DateTime dateTime = new System.DateTime(1970, 1, 1, 0, 0, 0, 0, System.DateTimeKind.Utc);
                 dateTime = dateTime.AddSeconds(timestamp);
                 str[2] = dateTime.ToString("dd/MM/yy HH:mm:ss");

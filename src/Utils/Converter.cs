@@ -50,7 +50,7 @@ namespace EvteRel.Utils
             {
                 foreach (byte b in bytes)
                 {
-                    hex += ((int)b).ToString("X2") + " ";
+                    hex += b.ToString("X2") + " ";
                 }
             }
             catch

@@ -204,9 +204,7 @@ namespace EvteRel.Comm.App
         {
             try
             {
-                byte[] cmds = null;
-
-                cmds = ParamLookupCmds.ForceRegister();
+                byte[] cmds = ParamLookupCmds.ForceRegister();
 
                 byte[] cmd_orig = new byte[cmds.Length];
                 Array.Copy(cmds, 0, cmd_orig, 0, cmds.Length);
@@ -242,9 +240,7 @@ namespace EvteRel.Comm.App
         {
             try
             {
-                byte[] cmds;
-
-                cmds = ParamLookupCmds.Reboot();
+                byte[] cmds = ParamLookupCmds.Reboot();
 
                 byte[] cmd_orig = new byte[cmds.Length];
                 Array.Copy(cmds, 0, cmd_orig, 0, cmds.Length);
@@ -309,8 +305,6 @@ namespace EvteRel.Comm.App
 
                     do
                     {
-                        received_buffer = null;
-
                         received_buffer = linkBasic.UnscapePacket(
                             com_interface.ReadUntil(Converter.GetString(new byte[] { ProtocolConstants.ASCII_DLE, ProtocolConstants.ASCII_ETX }), com_interface.InterfaceTimeout(5000), true), ProtocolConstants.ASCII_DLE);
 
@@ -354,8 +348,6 @@ namespace EvteRel.Comm.App
 
                     do
                     {
-                        received_buffer = null;
-
                         received_buffer = linkBasic.UnscapePacket(
                         com_interface.ReadUntil(Converter.GetString(new byte[] { ProtocolConstants.ASCII_DLE, ProtocolConstants.ASCII_ETX }), com_interface.InterfaceTimeout(2000), true), ProtocolConstants.ASCII_DLE);
 
@@ -433,8 +425,6 @@ namespace EvteRel.Comm.App
 
                     do
                     {
-                        record_packet = null;
-
                         record_packet = linkBasic.UnscapePacket(
                         com_interface.ReadUntil(Converter.GetString(new byte[] { ProtocolConstants.ASCII_DLE, ProtocolConstants.ASCII_ETX }), com_interface.InterfaceTimeout(2000), true), ProtocolConstants.ASCII_DLE);
 
@@ -505,9 +495,7 @@ namespace EvteRel.Comm.App
         {
             try
             {
-                byte[] cmds = null;
-
-                cmds = ParamLookupCmds.EraseCustomRegister();
+                byte[] cmds = ParamLookupCmds.EraseCustomRegister();
 
                 byte[] cmd_orig = new byte[cmds.Length];
                 Array.Copy(cmds, 0, cmd_orig, 0, cmds.Length);
@@ -544,9 +532,7 @@ namespace EvteRel.Comm.App
         {
             try
             {
-                byte[] cmds;
-
-                cmds = Encoding.GetEncoding("Windows-1252").GetBytes(serial_number);
+                byte[] cmds = Encoding.GetEncoding("Windows-1252").GetBytes(serial_number);
 
                 byte[] cmd_orig = new byte[cmds.Length + 1];
                 Array.Copy(cmds, 0, cmd_orig, 0, cmds.Length);
@@ -586,9 +572,7 @@ namespace EvteRel.Comm.App
         {
             try
             {
-                byte[] cmds;
-
-                cmds = Encoding.GetEncoding("Windows-1252").GetBytes(fab_date);
+                byte[] cmds = Encoding.GetEncoding("Windows-1252").GetBytes(fab_date);
 
                 byte[] cmd_orig = new byte[cmds.Length + 1];
                 Array.Copy(cmds, 0, cmd_orig, 0, cmds.Length);

@@ -35,7 +35,6 @@ namespace EvteRel.Comm.App
             try
             {
                 BinaryReader fs = new BinaryReader(new FileStream(file_path, FileMode.Open));
-                FileInfo fileInfo = new FileInfo(file_path);
 
                 string partial_file = Converter.GetString(fs.ReadBytes(Constants.FWBOOT_OFFSET));
                 fs.Close();

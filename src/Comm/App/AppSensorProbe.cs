@@ -20,11 +20,9 @@ namespace EvteRel.Comm.App
 
         public static string SensorProbeToString(SensorProbe sensorProbe)
         {
-            String set = String.Empty;
             int card = Sensor.SensorCardToInt(sensorProbe.card);
             string sensor = Sensor.GetSensorCode(sensorProbe.type);
-            set = card.ToString() + " " + sensor + " " + sensorProbe.operation.ToString();
-            return set;
+            return card.ToString() + " " + sensor + " " + sensorProbe.operation.ToString();
         }
 
         public static byte[] Send(SensorProbe sensorProbe)
@@ -35,9 +33,7 @@ namespace EvteRel.Comm.App
                 string operationSendString = SensorProbeToString(sensorProbe);
                 sendString += "probe " + operationSendString + "\n";
 
-                byte[] sendData = Encoding.GetEncoding("Windows-1252").GetBytes(sendString);
-
-                return sendData;
+                return Encoding.GetEncoding("Windows-1252").GetBytes(sendString);
             }
             catch { }
             return null;

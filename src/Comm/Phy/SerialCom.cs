@@ -74,7 +74,7 @@ namespace EvteRel.Comm.Phy
             return false;
         }
 
-        public new void Close()
+        public void Close()
         {
             try
             {
@@ -89,7 +89,7 @@ namespace EvteRel.Comm.Phy
             }
         }
 
-        public new void Send(string data)
+        public void Send(string data)
         {
             try
             {
@@ -102,12 +102,12 @@ namespace EvteRel.Comm.Phy
             }
         }
 
-        public new void Clear()
+        public void Clear()
         {
             received = string.Empty;
         }
 
-        public new void Send(byte[] byte_array, int offset = 0, int count = 0)
+        public void Send(byte[] byte_array, int offset = 0, int count = 0)
         {
             try
             {
@@ -126,7 +126,7 @@ namespace EvteRel.Comm.Phy
             }
         }
 
-        public new string Read(int from, int length, bool remove = false)
+        public string Read(int from, int length, bool remove = false)
         {
             try
             {
@@ -143,7 +143,7 @@ namespace EvteRel.Comm.Phy
             }
         }
 
-        public new byte[] ReadBytes(int from, int length, bool remove = false)
+        public byte[] ReadBytes(int from, int length, bool remove = false)
         {
             try
             {
@@ -166,7 +166,7 @@ namespace EvteRel.Comm.Phy
             g_timeout = true;
         }
 
-        public new byte[] ReadUntil(string until, int timeout = 10000, bool remove = false)
+        public byte[] ReadUntil(string until, int timeout = 10000, bool remove = false)
         {
             try
             {
@@ -203,7 +203,7 @@ namespace EvteRel.Comm.Phy
 
         }
 
-        public new void Remove(int from, int length)
+        public void Remove(int from, int length)
         {
             {
                 try
@@ -216,7 +216,7 @@ namespace EvteRel.Comm.Phy
             }
         }
 
-        public new void RemoveUntil(byte terminator)
+        public void RemoveUntil(byte terminator)
         {
             {
                 try
@@ -231,7 +231,7 @@ namespace EvteRel.Comm.Phy
             }
         }
 
-        public new long Available()
+        public long Available()
         {
             return received.Length;
         }
@@ -251,27 +251,26 @@ namespace EvteRel.Comm.Phy
 
         public static string[] SerialPortList()
         {
-            string[] ports = SerialPort.GetPortNames();
-            return ports;
+            return SerialPort.GetPortNames();
 
         }
 
-        public new bool NeedPeriodicSync()
+        public bool NeedPeriodicSync()
         {
             return true;
         }
 
-        public new int InterfaceTimeout(int timeout)
+        public int InterfaceTimeout(int timeout)
         {
             return timeout;
         }
 
-        public new int GetPacketMaxSize()
+        public int GetPacketMaxSize()
         {
             return 200;
         }
 
-        public new string GetTimePerRegister(int count)
+        public string GetTimePerRegister(int count)
         {
             return (60 / 1000.0 * count).ToString();
         }

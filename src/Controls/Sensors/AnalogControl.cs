@@ -116,7 +116,6 @@ namespace EvteRel.Controls.Sensors
 
         private void TrySetRange(string slope, string offset)
         {
-            NumberFormatInfo nfInfo = new System.Globalization.NumberFormatInfo();
             float nSlope, nOffset;
             var ci = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.CurrentCulture.Clone();
             ci.NumberFormat.CurrencyDecimalSeparator = ".";
@@ -202,7 +201,7 @@ namespace EvteRel.Controls.Sensors
         }
         public string GetExtv()
         {
-            var text = (string)"0";
+            var text = "0";
             try
             {
                 if (this.InvokeRequired)

@@ -70,9 +70,7 @@ namespace EvteRel.Controls.Sensors
 
         DigitalChannelControl FindDCCNumberFromControl(Control control)
         {
-            Control parent;
-
-            parent = control.Parent;
+            Control parent = control.Parent;
 
             while (parent != null)
             {
