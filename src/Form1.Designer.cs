@@ -30,7 +30,7 @@ namespace EvteRel
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Form1));
             this.connect_bt = new System.Windows.Forms.Button();
-            this.status_bat = new System.Windows.Forms.StatusStrip();
+            this.status_bar = new System.Windows.Forms.StatusStrip();
             this.progress_bar = new System.Windows.Forms.ToolStripProgressBar();
             this.status_label = new System.Windows.Forms.ToolStripStatusLabel();
             this.stripStatusLabelXML = new System.Windows.Forms.ToolStripStatusLabel();
@@ -69,7 +69,7 @@ namespace EvteRel
             this.panel2 = new System.Windows.Forms.Panel();
             this.panel4 = new System.Windows.Forms.Panel();
             this.panel3 = new System.Windows.Forms.Panel();
-            this.status_bat.SuspendLayout();
+            this.status_bar.SuspendLayout();
             this.status_pg.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.splitContainer1)).BeginInit();
             this.splitContainer1.Panel1.SuspendLayout();
@@ -101,18 +101,18 @@ namespace EvteRel
             this.connect_bt.UseVisualStyleBackColor = true;
             this.connect_bt.Click += new System.EventHandler(this.connect_bt_Click);
             // 
-            // status_bat
+            // status_bar
             // 
-            this.status_bat.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.status_bar.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.progress_bar,
             this.status_label,
             this.stripStatusLabelXML,
             this.stripStatusLabelTxt});
-            this.status_bat.Location = new System.Drawing.Point(0, 580);
-            this.status_bat.Name = "status_bat";
-            this.status_bat.Size = new System.Drawing.Size(547, 22);
-            this.status_bat.TabIndex = 4;
-            this.status_bat.Text = "status_bar";
+            this.status_bar.Location = new System.Drawing.Point(0, 580);
+            this.status_bar.Name = "status_bar";
+            this.status_bar.Size = new System.Drawing.Size(547, 22);
+            this.status_bar.TabIndex = 4;
+            this.status_bar.Text = "status_bar";
             // 
             // progress_bar
             // 
@@ -477,14 +477,14 @@ namespace EvteRel
             this.Controls.Add(this.panel3);
             this.Controls.Add(this.panel2);
             this.Controls.Add(this.panel1);
-            this.Controls.Add(this.status_bat);
+            this.Controls.Add(this.status_bar);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.MinimumSize = new System.Drawing.Size(520, 641);
             this.Name = "Form1";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form1_FormClosing);
             this.Load += new System.EventHandler(this.Form1_Load);
-            this.status_bat.ResumeLayout(false);
-            this.status_bat.PerformLayout();
+            this.status_bar.ResumeLayout(false);
+            this.status_bar.PerformLayout();
             this.status_pg.ResumeLayout(false);
             this.splitContainer1.Panel1.ResumeLayout(false);
             this.splitContainer1.Panel2.ResumeLayout(false);
@@ -516,7 +516,7 @@ namespace EvteRel
         private System.Threading.Timer clock_timer;
         private EvteRel.Forms.FormControl formControl;
         private System.Windows.Forms.Button connect_bt;
-        private System.Windows.Forms.StatusStrip status_bat;
+        private System.Windows.Forms.StatusStrip status_bar;
         private System.Windows.Forms.ToolStripStatusLabel status_label;
         private System.Windows.Forms.ToolStripProgressBar progress_bar;
         public EvteRel.Controls.StatusIDControl statusIDControl;

@@ -86,8 +86,8 @@ namespace EvteRel.Comm.App
                         lock (com_interface)
                         {
                             com_interface.Clear();
-                            byte[] sed = linkBasic.MakePacket(LinkOpcode.OPCODE_APP_LOOKUP, cmd_orig);
-                            com_interface.Send(sed);
+                            byte[] packet = linkBasic.MakePacket(LinkOpcode.OPCODE_APP_LOOKUP, cmd_orig);
+                            com_interface.Send(packet);
                             received_buffer = linkBasic.UnscapePacket(
                                 com_interface.ReadUntil(Converter.GetString(new byte[] { ProtocolConstants.ASCII_DLE, ProtocolConstants.ASCII_ETX }), com_interface.InterfaceTimeout(2000), true), ProtocolConstants.ASCII_DLE);
                         }
@@ -114,8 +114,8 @@ namespace EvteRel.Comm.App
                     lock (com_interface)
                     {
                         com_interface.Clear();
-                        byte[] sed_save = linkBasic.MakePacket(LinkOpcode.OPCODE_APP_LOOKUP, cmd_save_orig);
-                        com_interface.Send(sed_save);
+                        byte[] packet_save = linkBasic.MakePacket(LinkOpcode.OPCODE_APP_LOOKUP, cmd_save_orig);
+                        com_interface.Send(packet_save);
                         received_buffer_save = linkBasic.UnscapePacket(
                             com_interface.ReadUntil(Converter.GetString(new byte[] { ProtocolConstants.ASCII_DLE, ProtocolConstants.ASCII_ETX }), com_interface.InterfaceTimeout(2000), true), ProtocolConstants.ASCII_DLE);
                     }
@@ -155,8 +155,8 @@ namespace EvteRel.Comm.App
                     lock (com_interface)
                     {
                         com_interface.Clear();
-                        byte[] sed = linkBasic.MakePacket(LinkOpcode.OPCODE_APP_LOOKUP, cmd_orig);
-                        com_interface.Send(sed);
+                        byte[] packet = linkBasic.MakePacket(LinkOpcode.OPCODE_APP_LOOKUP, cmd_orig);
+                        com_interface.Send(packet);
                         received_buffer = linkBasic.UnscapePacket(
                             com_interface.ReadUntil(Converter.GetString(new byte[] { ProtocolConstants.ASCII_DLE, ProtocolConstants.ASCII_ETX }), com_interface.InterfaceTimeout(5000), true), ProtocolConstants.ASCII_DLE);
                     }
@@ -218,8 +218,8 @@ namespace EvteRel.Comm.App
                     lock (com_interface)
                     {
                         com_interface.Clear();
-                        byte[] sed = linkBasic.MakePacket(LinkOpcode.OPCODE_APP_LOOKUP, cmd_orig);
-                        com_interface.Send(sed);
+                        byte[] packet = linkBasic.MakePacket(LinkOpcode.OPCODE_APP_LOOKUP, cmd_orig);
+                        com_interface.Send(packet);
                         received_buffer = linkBasic.UnscapePacket(
                             com_interface.ReadUntil(Converter.GetString(new byte[] { ProtocolConstants.ASCII_DLE, ProtocolConstants.ASCII_ETX }), com_interface.InterfaceTimeout(2000), true), ProtocolConstants.ASCII_DLE);
                     }
@@ -254,8 +254,8 @@ namespace EvteRel.Comm.App
                     lock (com_interface)
                     {
                         com_interface.Clear();
-                        byte[] sed = linkBasic.MakePacket(LinkOpcode.OPCODE_APP_LOOKUP, cmd_orig);
-                        com_interface.Send(sed);
+                        byte[] packet = linkBasic.MakePacket(LinkOpcode.OPCODE_APP_LOOKUP, cmd_orig);
+                        com_interface.Send(packet);
                         received_buffer = linkBasic.UnscapePacket(
                             com_interface.ReadUntil(Converter.GetString(new byte[] { ProtocolConstants.ASCII_DLE, ProtocolConstants.ASCII_ETX }), com_interface.InterfaceTimeout(5000), true), ProtocolConstants.ASCII_DLE);
                     }
@@ -292,8 +292,8 @@ namespace EvteRel.Comm.App
                 lock (com_interface)
                 {
                     com_interface.Clear();
-                    byte[] sed = linkBasic.MakePacket(LinkOpcode.OPCODE_APP_LOOKUP, cmds);
-                    com_interface.Send(sed);
+                    byte[] packet = linkBasic.MakePacket(LinkOpcode.OPCODE_APP_LOOKUP, cmds);
+                    com_interface.Send(packet);
 
                     received_buffer = linkBasic.UnscapePacket(
                         com_interface.ReadUntil(Converter.GetString(new byte[] { ProtocolConstants.ASCII_DLE, ProtocolConstants.ASCII_ETX }), com_interface.InterfaceTimeout(5000), true), ProtocolConstants.ASCII_DLE);
@@ -338,8 +338,8 @@ namespace EvteRel.Comm.App
 
                     byte[] bts = BitConverter.GetBytes(count);
 
-                    byte[] sed = linkBasic.MakePacket(LinkOpcode.OPCODE_SYNC_READ, bts);
-                    com_interface.Send(sed);
+                    byte[] packet = linkBasic.MakePacket(LinkOpcode.OPCODE_SYNC_READ, bts);
+                    com_interface.Send(packet);
 
                     int triesLeft = 2;
                     int counter = 0;
@@ -369,8 +369,8 @@ namespace EvteRel.Comm.App
 
                                 progress_cb(progress);
 
-                                sed = linkBasic.MakePacket(LinkOpcode.OPCODE_SYNC_PACKET, null);
-                                com_interface.Send(sed);
+                                packet = linkBasic.MakePacket(LinkOpcode.OPCODE_SYNC_PACKET, null);
+                                com_interface.Send(packet);
 
                                 triesLeft = 2;
                             }
@@ -381,14 +381,14 @@ namespace EvteRel.Comm.App
                             }
                             else
                             {
-                                sed = linkBasic.MakePacket(LinkOpcode.OPCODE_SYNC_PACKET, null);
-                                com_interface.Send(sed);
+                                packet = linkBasic.MakePacket(LinkOpcode.OPCODE_SYNC_PACKET, null);
+                                com_interface.Send(packet);
                             }
                         }
                         else
                         {
-                            sed = linkBasic.MakePacket(LinkOpcode.OPCODE_SYNC_PACKET, null);
-                            com_interface.Send(sed);
+                            packet = linkBasic.MakePacket(LinkOpcode.OPCODE_SYNC_PACKET, null);
+                            com_interface.Send(packet);
                         }
                     } while (triesLeft-- > 0);
 
@@ -416,8 +416,8 @@ namespace EvteRel.Comm.App
                     byte[] fileName = Encoding.GetEncoding("Windows-1252").GetBytes("/mnt/err.txt");
                     byte[] next = Encoding.GetEncoding("Windows-1252").GetBytes("nl");
 
-                    byte[] sed = linkBasic.MakePacket(LinkOpcode.OPCODE_READ_FILE, fileName);
-                    com_interface.Send(sed);
+                    byte[] packet = linkBasic.MakePacket(LinkOpcode.OPCODE_READ_FILE, fileName);
+                    com_interface.Send(packet);
 
                     progress_cb(25);
 
@@ -447,16 +447,16 @@ namespace EvteRel.Comm.App
 
                                 process_packet_cb(lines, ID);
 
-                                sed = linkBasic.MakePacket(LinkOpcode.OPCODE_READ_FILE, next);
-                                com_interface.Send(sed);
+                                packet = linkBasic.MakePacket(LinkOpcode.OPCODE_READ_FILE, next);
+                                com_interface.Send(packet);
 
                                 triesLeft = 2;
                             }
                         }
                         else
                         {
-                            sed = linkBasic.MakePacket(LinkOpcode.OPCODE_READ_FILE, next);
-                            com_interface.Send(sed);
+                            packet = linkBasic.MakePacket(LinkOpcode.OPCODE_READ_FILE, next);
+                            com_interface.Send(packet);
                         }
                     } while (triesLeft-- > 0);
 
@@ -509,8 +509,8 @@ namespace EvteRel.Comm.App
                     lock (com_interface)
                     {
                         com_interface.Clear();
-                        byte[] sed = linkBasic.MakePacket(LinkOpcode.OPCODE_APP_LOOKUP, cmd_orig);
-                        com_interface.Send(sed);
+                        byte[] packet = linkBasic.MakePacket(LinkOpcode.OPCODE_APP_LOOKUP, cmd_orig);
+                        com_interface.Send(packet);
                         received_buffer = linkBasic.UnscapePacket(
                             com_interface.ReadUntil(Converter.GetString(new byte[] { ProtocolConstants.ASCII_DLE, ProtocolConstants.ASCII_ETX }), com_interface.InterfaceTimeout(5000), true), ProtocolConstants.ASCII_DLE);
                     }
@@ -550,8 +550,8 @@ namespace EvteRel.Comm.App
                     lock (com_interface)
                     {
                         com_interface.Clear();
-                        byte[] sed = linkBasic.MakePacket(LinkOpcode.OPCODE_SET_SERIAL, cmd_orig);
-                        com_interface.Send(sed);
+                        byte[] packet = linkBasic.MakePacket(LinkOpcode.OPCODE_SET_SERIAL, cmd_orig);
+                        com_interface.Send(packet);
                         received_buffer = linkBasic.UnscapePacket(
                             com_interface.ReadUntil(Converter.GetString(new byte[] { ProtocolConstants.ASCII_DLE, ProtocolConstants.ASCII_ETX }), com_interface.InterfaceTimeout(60000), true), ProtocolConstants.ASCII_DLE);
                     }
@@ -590,8 +590,8 @@ namespace EvteRel.Comm.App
                     lock (com_interface)
                     {
                         com_interface.Clear();
-                        byte[] sed = linkBasic.MakePacket(LinkOpcode.OPCODE_SET_FABDATE, cmd_orig);
-                        com_interface.Send(sed);
+                        byte[] packet = linkBasic.MakePacket(LinkOpcode.OPCODE_SET_FABDATE, cmd_orig);
+                        com_interface.Send(packet);
                         received_buffer = linkBasic.UnscapePacket(
                             com_interface.ReadUntil(Converter.GetString(new byte[] { ProtocolConstants.ASCII_DLE, ProtocolConstants.ASCII_ETX }), com_interface.InterfaceTimeout(60000), true), ProtocolConstants.ASCII_DLE);
                     }
@@ -629,8 +629,8 @@ namespace EvteRel.Comm.App
                         lock (com_interface)
                         {
                             com_interface.Clear();
-                            byte[] sed = linkBasic.MakePacket(LinkOpcode.OPCODE_APP_LOOKUP, cmd_orig);
-                            com_interface.Send(sed);
+                            byte[] packet = linkBasic.MakePacket(LinkOpcode.OPCODE_APP_LOOKUP, cmd_orig);
+                            com_interface.Send(packet);
                             received_buffer_orig = linkBasic.UnscapePacket(
                                 com_interface.ReadUntil(Converter.GetString(new byte[] { ProtocolConstants.ASCII_DLE, ProtocolConstants.ASCII_ETX }), com_interface.InterfaceTimeout(3000), true), ProtocolConstants.ASCII_DLE);
                         }
@@ -671,8 +671,8 @@ namespace EvteRel.Comm.App
                     lock (com_interface)
                     {
                         com_interface.Clear();
-                        byte[] sed = linkBasic.MakePacket(LinkOpcode.OPCODE_READ_LOG, null);
-                        com_interface.Send(sed);
+                        byte[] packet = linkBasic.MakePacket(LinkOpcode.OPCODE_READ_LOG, null);
+                        com_interface.Send(packet);
 
                         config_received = linkBasic.UnscapePacket(
                             com_interface.ReadUntil(Converter.GetString(new byte[] { ProtocolConstants.ASCII_DLE, ProtocolConstants.ASCII_ETX }), com_interface.InterfaceTimeout(5000), true), ProtocolConstants.ASCII_DLE);
@@ -708,8 +708,8 @@ namespace EvteRel.Comm.App
 
                         byte[] fileName = Encoding.GetEncoding("Windows-1252").GetBytes("/mnt/err.txt");
 
-                        byte[] sed = linkBasic.MakePacket(LinkOpcode.OPCODE_DEL_FILE, fileName);
-                        com_interface.Send(sed);
+                        byte[] packet = linkBasic.MakePacket(LinkOpcode.OPCODE_DEL_FILE, fileName);
+                        com_interface.Send(packet);
 
                         received_packet = linkBasic.UnscapePacket(
                         com_interface.ReadUntil(Converter.GetString(new byte[] { ProtocolConstants.ASCII_DLE, ProtocolConstants.ASCII_ETX }), com_interface.InterfaceTimeout(5000), true), ProtocolConstants.ASCII_DLE);
@@ -770,8 +770,8 @@ namespace EvteRel.Comm.App
                         lock (com_interface)
                         {
                             com_interface.Clear();
-                            byte[] sed = linkBasic.MakePacket(LinkOpcode.OPCODE_CALIB_LOOKUP, cmd_orig);
-                            com_interface.Send(sed);
+                            byte[] packet = linkBasic.MakePacket(LinkOpcode.OPCODE_CALIB_LOOKUP, cmd_orig);
+                            com_interface.Send(packet);
                             received_buffer_orig = linkBasic.UnscapePacket(
                                 com_interface.ReadUntil(Converter.GetString(new byte[] { ProtocolConstants.ASCII_DLE, ProtocolConstants.ASCII_ETX }), com_interface.InterfaceTimeout(500), true), ProtocolConstants.ASCII_DLE);
                         }

@@ -38,8 +38,8 @@ namespace EvteRel.Comm.App
 
                 foreach (var r in read_param)
                 {
-                    byte[] wf = new byte[r.Length];
-                    Array.Copy(r, 0, wf, 0, r.Length);
+                    byte[] content = new byte[r.Length];
+                    Array.Copy(r, 0, content, 0, r.Length);
 
                     byte[] bytes_res = null;
                     byte[] bytes = null;
@@ -49,7 +49,7 @@ namespace EvteRel.Comm.App
                         lock (com_interface)
                         {
                             com_interface.Clear();
-                            var packet = linkBasic.MakePacket(opcode, wf);
+                            var packet = linkBasic.MakePacket(opcode, content);
                             com_interface.Send(packet);
 
                             bytes = linkBasic.UnscapePacket(com_interface.ReadUntil(Converter.GetString(new byte[] { ProtocolConstants.ASCII_DLE, ProtocolConstants.ASCII_ETX }), com_interface.InterfaceTimeout(5000), true), ProtocolConstants.ASCII_DLE);
@@ -106,8 +106,8 @@ namespace EvteRel.Comm.App
 
                 foreach (var p in write_param)
                 {
-                    byte[] wf = new byte[p.Length];
-                    Array.Copy(p, 0, wf, 0, p.Length);
+                    byte[] content = new byte[p.Length];
+                    Array.Copy(p, 0, content, 0, p.Length);
 
                     byte[] bytes = null;
                     byte[] bytes_res = null;
@@ -117,7 +117,7 @@ namespace EvteRel.Comm.App
                         lock (com_interface)
                         {
                             com_interface.Clear();
-                            var packet = linkBasic.MakePacket(opcode, wf);
+                            var packet = linkBasic.MakePacket(opcode, content);
                             com_interface.Send(packet);
 
                             bytes = linkBasic.UnscapePacket(com_interface.ReadUntil(Converter.GetString(new byte[] { ProtocolConstants.ASCII_DLE, ProtocolConstants.ASCII_ETX }), com_interface.InterfaceTimeout(2000), true), ProtocolConstants.ASCII_DLE);
@@ -142,8 +142,8 @@ namespace EvteRel.Comm.App
 
                 var save_packet = ParamLookupCmds.Save(sensorCard);
 
-                byte[] wf2 = new byte[save_packet.Length];
-                Array.Copy(save_packet, 0, wf2, 0, save_packet.Length);
+                byte[] save_content = new byte[save_packet.Length];
+                Array.Copy(save_packet, 0, save_content, 0, save_packet.Length);
 
                 byte[] bytes2 = null;
                 byte[] bytes_res2 = null;
@@ -153,7 +153,7 @@ namespace EvteRel.Comm.App
                     lock (com_interface)
                     {
                         com_interface.Clear();
-                        var packet = linkBasic.MakePacket(opcode, wf2);
+                        var packet = linkBasic.MakePacket(opcode, save_content);
                         com_interface.Send(packet);
 
                         bytes2 = linkBasic.UnscapePacket(com_interface.ReadUntil(Converter.GetString(new byte[] { ProtocolConstants.ASCII_DLE, ProtocolConstants.ASCII_ETX }), com_interface.InterfaceTimeout(2000), true), ProtocolConstants.ASCII_DLE);

@@ -313,9 +313,9 @@ namespace EvteRel.Comm.App
                 string file_str = Encoding.GetEncoding("Windows-1252").GetString(file);
                 string[] lines = Regex.Split(file_str, "\n");
 
-                foreach (string blol in lines)
+                foreach (string line in lines)
                 {
-                    string[] words = blol.Split(new char[] { ' ' }, 3);
+                    string[] words = line.Split(new char[] { ' ' }, 3);
                     if (words.Length < 2) continue;
                     if (words[1] == "get:")
                     {
@@ -346,9 +346,9 @@ namespace EvteRel.Comm.App
                 string file_str = Encoding.GetEncoding("Windows-1252").GetString(file);
                 string[] lines = Regex.Split(file_str, "\n");
 
-                foreach (string blol in lines)
+                foreach (string line in lines)
                 {
-                    string[] words = blol.Split(new char[] { ' ' }, 3);
+                    string[] words = line.Split(new char[] { ' ' }, 3);
 
                     if (words.Length < 2) continue;
 
@@ -381,9 +381,9 @@ namespace EvteRel.Comm.App
                 string file_str = Encoding.GetEncoding("Windows-1252").GetString(file);
                 string[] lines = Regex.Split(file_str, "\n");
 
-                foreach (string blol in lines)
+                foreach (string line in lines)
                 {
-                    string[] words = Regex.Split(blol, " ");
+                    string[] words = Regex.Split(line, " ");
 
                     if (words.Length != 2) continue;
 

@@ -211,10 +211,10 @@ namespace EvteRel.Comm.Link
             return false;
         }
 
-        public bool FWUPPacket(byte[] file, int packet_number, int pos, int size, out byte[] packet, out int length_sendind)
+        public bool FWUPPacket(byte[] file, int packet_number, int pos, int size, out byte[] packet, out int length_sending)
         {
             packet = null;
-            length_sendind = 0;
+            length_sending = 0;
             try
             {
                 if (pos < file.Length)
@@ -225,7 +225,7 @@ namespace EvteRel.Comm.Link
 
                     length = LengthCheck(file, pos, length);
 
-                    length_sendind = length;
+                    length_sending = length;
 
                     byte[] data = new byte[length + 4];
 
