@@ -64,7 +64,7 @@ namespace EvteRel.Controls
                 {
                     return (string)this.Invoke(new Func<string>(() => GetTimeDateNow()));
                 }
-                return date_time_pk.Value.ToString("dd/MM/yy:HH:mm:ss");
+                return date_time_pk.Value.ToString("dd/MM/yy:HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
             }
             catch {}
             return string.Empty;
@@ -79,7 +79,7 @@ namespace EvteRel.Controls
         // Safe GUI Update current time
         public void UpdateTimeNow()
         {
-            SetTimeDateNow(DateTime.Now.ToString("dd/MM/yy:HH:mm:ss"));
+            SetTimeDateNow(DateTime.Now.ToString("dd/MM/yy:HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture));
         }
 
         // Click update clock button invokes parent class function

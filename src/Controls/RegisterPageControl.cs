@@ -282,6 +282,7 @@ namespace EvteRel.Controls
             catch (Exception e)
             {
                 Console.WriteLine("{0} Exception caught.", e);
+                throw;
             }
         }
        

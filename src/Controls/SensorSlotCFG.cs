@@ -146,7 +146,7 @@ namespace EvteRel.Controls
 
                 float.TryParse(items[2], out auxF);
 
-            }catch {}
+            }catch (Exception ex) { MessageBox.Show(ex.Message); }
         }
 
         public String GetCFG()

@@ -30,6 +30,7 @@ namespace EvteRel.Helpers
             string defaultValue, bool showInTaskbar, bool masked, Font font)
         {
             using (Form form = new Form())
+            using (Bitmap questionImage = SystemIcons.Question.ToBitmap())
             {
                 form.Text = title;
                 form.FormBorderStyle = FormBorderStyle.FixedDialog;
@@ -41,7 +42,7 @@ namespace EvteRel.Helpers
                 if (font != null)
                     form.Font = font;
 
-                PictureBox picture = new PictureBox() { Location = new Point(12, 12), Size = new Size(32, 32), Image = SystemIcons.Question.ToBitmap() };
+                PictureBox picture = new PictureBox() { Location = new Point(12, 12), Size = new Size(32, 32), Image = questionImage };
                 Label label = new Label() { Location = new Point(56, 12), Size = new Size(292, 30), Text = message };
                 TextBox input = new TextBox() { Location = new Point(56, 46), Size = new Size(292, 20), Text = defaultValue ?? string.Empty, UseSystemPasswordChar = masked };
                 Button ok = new Button() { Location = new Point(192, 78), Size = new Size(75, 23), Text = buttonTexts[language][0], DialogResult = DialogResult.OK };

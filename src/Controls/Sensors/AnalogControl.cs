@@ -237,7 +237,7 @@ namespace EvteRel.Controls.Sensors
             }
             catch
             {
-                unit_tb.Text = "";
+                this.extv_chk.Checked = false;
             }
         }
         public string GetV()
@@ -342,7 +342,7 @@ namespace EvteRel.Controls.Sensors
             }
             catch
             {
-                text = "1";
+                text = "0";
             }
             return text;
         }
@@ -405,6 +405,7 @@ namespace EvteRel.Controls.Sensors
                     }
                     catch
                     {
+                        this.value_tb.Text = "ERRO";
                         return;
                     }
 

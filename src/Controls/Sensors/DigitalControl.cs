@@ -137,6 +137,7 @@ namespace EvteRel.Controls.Sensors
                     }
                     catch
                     {
+                        lbl_probestatus.Text = "ERRO";
                         return;
                     }
 

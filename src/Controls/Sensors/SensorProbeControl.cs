@@ -81,7 +81,7 @@ namespace EvteRel.Controls.Sensors
             catch { }
         }
 
-        // Shows sensor1_d1 (and sensor1_d2) of a probe answer, or ERRO when the answer is empty
+        // Shows sensor1_d1 (and sensor1_d2) of a probe answer, or ERRO when the answer is empty or not JSON
         protected void ShowReading(byte[] data, TextBox first, TextBox second = null)
         {
             if (this.InvokeRequired)
@@ -106,6 +106,7 @@ namespace EvteRel.Controls.Sensors
             }
             catch
             {
+                first.Text = "ERRO";
                 return;
             }
 
