@@ -61,12 +61,12 @@ namespace EvteRel.Utils
 
         public static string BytesToNumber(byte[] bytes)
         {
-            int length = 0;
+            long length = 0;
             try
             {
                 for (int i = 0; i < bytes.Length; i++)
                 {
-                    length += bytes[i] << (8 * i);
+                    length += (long)bytes[i] << (8 * i);
                 }
             }
             catch

@@ -63,9 +63,10 @@ namespace EvteRel.Comm.App
                     // Searching for firmware
                     case PROGRAM_STATE.CHECKING_UP_AV:
 
+                        BinaryReader fs = null;
                         try
                         {
-                            BinaryReader fs = new BinaryReader(new FileStream(file_path, FileMode.Open));
+                            fs = new BinaryReader(new FileStream(file_path, FileMode.Open));
                             FileInfo fileInfo = new FileInfo(file_path);
 
                             byte[] entire_file = fs.ReadBytes((int)fileInfo.Length);
@@ -85,6 +86,11 @@ namespace EvteRel.Comm.App
                         {
                             terminal_cb("* Não foi possivel abrir o arquivo.\r\nException: " + ex.Message + "\r\n");
                             return;
+                        }
+                        finally
+                        {
+                            if (fs != null)
+                                fs.Close();
                         }
                         break;
 

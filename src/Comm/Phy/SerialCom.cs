@@ -12,11 +12,13 @@ namespace EvteRel.Comm.Phy
     {
         private SerialPort serial_port;
         string received;
+        readonly object received_lock = new object();
 
         public SerialCom()
         {
             serial_port = new SerialPort();
             received = string.Empty;
+            serial_port.DataReceived += new SerialDataReceivedEventHandler((sender, e) => DataReceiveCB(sender, e, this));
         }
 
         public bool Open(string port_name, int baud = 9600, Handshake use_hs = Handshake.None)
@@ -38,7 +40,6 @@ namespace EvteRel.Comm.Phy
 
                 if (serial_port.IsOpen)
                 {
-                    serial_port.DataReceived += new SerialDataReceivedEventHandler((sender, e) => DataReceiveCB(sender, e, this));
                     return true;
                 }
 
@@ -104,7 +105,8 @@ namespace EvteRel.Comm.Phy
 
         public void Clear()
         {
-            received = string.Empty;
+            lock (received_lock)
+                received = string.Empty;
         }
 
         public void Send(byte[] byte_array, int offset = 0, int count = 0)
@@ -208,7 +210,8 @@ namespace EvteRel.Comm.Phy
             {
                 try
                 {
-                    received = received.Remove(from, length);
+                    lock (received_lock)
+                        received = received.Remove(from, length);
                 }
                 catch
                 {
@@ -221,7 +224,7 @@ namespace EvteRel.Comm.Phy
             {
                 try
                 {
-                    lock (received)
+                    lock (received_lock)
                         if (received.Contains((char)terminator))
                             received = received.Substring(received.IndexOf((char)terminator));
                 }
@@ -241,7 +244,9 @@ namespace EvteRel.Comm.Phy
             try
             {
                 SerialPort sp = (SerialPort)sender;
-                serial_interface.received += sp.ReadExisting();
+                string data = sp.ReadExisting();
+                lock (serial_interface.received_lock)
+                    serial_interface.received += data;
             }
             catch
             {
