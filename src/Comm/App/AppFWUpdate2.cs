@@ -78,7 +78,6 @@ namespace EvteRel.Comm.App
                             terminal_cb("* Nova versão de firmware encontrada. Preparando para atualizar...\r\n");
 
                             state = PROGRAM_STATE.STARTING_UP;
-                            fs.Close();
 
                             start = DateTime.Now;
                         }
